@@ -620,16 +620,16 @@ public class kg_CutsceneModule : MonoBehaviour {
                             break;
 
                         case "RefTexture":
-                            // This reuses an existing KG_TextureModule on the object or a child.
+                            // This reuses an existing kg_TextureModule on the object or a child.
                             // Only when reading that one fails is a new one added to the object
                             // itself.
                             mPoseMode.EditObjectRef[0] = GameObject.Find (Commands[2]);
                             try {
-                                mPoseMode.EditObjectRef[0].GetComponentInChildren<KG_TextureModule>().Tex0.LoadImage (File.ReadAllBytes (PathIn (Application.streamingAssetsPath, Commands[3])));
+                                mPoseMode.EditObjectRef[0].GetComponentInChildren<kg_TextureModule>().Tex0.LoadImage (File.ReadAllBytes (PathIn (Application.streamingAssetsPath, Commands[3])));
                             } catch {
-                                mPoseMode.EditObjectRef[0].AddComponent<KG_TextureModule>().Tex0.LoadImage (File.ReadAllBytes (PathIn (Application.streamingAssetsPath, Commands[3])));
+                                mPoseMode.EditObjectRef[0].AddComponent<kg_TextureModule>().Tex0.LoadImage (File.ReadAllBytes (PathIn (Application.streamingAssetsPath, Commands[3])));
                             }
-                            mPoseMode.EditObjectRef[0].GetComponentInChildren<SkinnedMeshRenderer>().materials[ReadInt (Commands[1])].mainTexture = mPoseMode.EditObjectRef[0].GetComponentInChildren<KG_TextureModule>().Tex0;
+                            mPoseMode.EditObjectRef[0].GetComponentInChildren<SkinnedMeshRenderer>().materials[ReadInt (Commands[1])].mainTexture = mPoseMode.EditObjectRef[0].GetComponentInChildren<kg_TextureModule>().Tex0;
                             break;
 
                         case "MergeTex":
@@ -1078,11 +1078,11 @@ public class kg_CutsceneModule : MonoBehaviour {
                             break;
 
                         case "RefOldEditSystem":
-                            GameObject.Find (Commands[1]).AddComponent<KG_OldEditScript>();
+                            GameObject.Find (Commands[1]).AddComponent<kg_OldEditScript>();
                             break;
 
                         case "RefStatic":
-                            GameObject.Find (Commands[1]).GetComponent<KG_OldEditScript>().Static = Convert.ToBoolean (Commands[2]);
+                            GameObject.Find (Commands[1]).GetComponent<kg_OldEditScript>().Static = Convert.ToBoolean (Commands[2]);
                             break;
 
                         case "UILabelText":

@@ -1,0 +1,34 @@
+using System;
+using UnityEngine;
+
+public class kg_HighLightBugScript : MonoBehaviour
+{
+	private void Update()
+	{
+		// While the pose menu is open, up and down move the highlight over the labelled rows
+		// 1-6 and 8; row 7 has no label and is stepped over.
+		if (this.PoseMode.PoseMode)
+		{
+			if (Input.GetKeyDown("up"))
+			{
+				this.PoseMode.Selected--;
+				if (this.PoseMode.Selected == 7)
+				{
+					this.PoseMode.Selected = 6;
+				}
+				this.PoseMode.UpdateHighlight();
+			}
+			else if (Input.GetKeyDown("down"))
+			{
+				this.PoseMode.Selected++;
+				if (this.PoseMode.Selected == 7)
+				{
+					this.PoseMode.Selected = 8;
+				}
+				this.PoseMode.UpdateHighlight();
+			}
+		}
+	}
+
+	public zaltaRix PoseMode;
+}

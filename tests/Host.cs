@@ -1,0 +1,76 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Plays the game's part as example/ does: a fresh StreamingAssets copy, the scene, GameHook.Hook(), frames of input.</summary>
+public sealed class Host
+{
+    public readonly string Assets;
+
+    public Host(string scene = "SchoolScene")
+    {
+        Assets = Path.Combine(Path.GetTempPath(), "posemod-" + Guid.NewGuid().ToString("N"));
+        string source = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+        foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
+        {
+            string target = Path.Combine(Assets, Path.GetRelativePath(source, file));
+            Directory.CreateDirectory(Path.GetDirectoryName(target));
+            System.IO.File.Copy(file, target);
+        }
+        Engine.Reset();
+        GameGlobals.Debug = false;
+        StudentGlobals.Reset();
+        typeof(GameHook).GetField("hooked", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        Application.streamingAssetsPath = Assets;
+        Engine.LoadScene(scene);
+        GameHook.Hook();
+        SceneManager.sceneLoaded += (s, m) => GameHook.YanStart();
+    }
+
+    public zaltaRix Mod => UnityEngine.Object.FindObjectOfType<zaltaRix>();
+
+    /// <summary>One line of the example's input: "[N] token ...".</summary>
+    public Host Do(string line)
+    {
+        var tokens = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).ToList();
+        int repeat = 1;
+        if (tokens.Count > 0 && int.TryParse(tokens[0], out int n)) { repeat = n; tokens.RemoveAt(0); }
+        var axes = tokens.Where(t => t.Contains('=')).ToDictionary(t => t.Split('=')[0], t => float.Parse(t.Split('=')[1], System.Globalization.CultureInfo.InvariantCulture));
+        for (int i = 0; i < repeat; i++)
+        {
+            Input.SetFrame(tokens.Where(t => !t.Contains('=')), axes);
+            Engine.Frame();
+        }
+        return this;
+    }
+
+    public Host Do(params string[] lines) { foreach (string l in lines) Do(l); return this; }
+
+    public string File(string relative) => Path.Combine(Assets, relative);
+
+    public Host Write(string relative, params string[] lines)
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(File(relative)));
+        System.IO.File.WriteAllLines(File(relative), lines);
+        return this;
+    }
+
+    /// <summary>Writes PoseMode/Cutscenes/name.txt and starts it as the Stuff > Cutscenes page does.</summary>
+    public Host Play(string name, params string[] lines)
+    {
+        Write("PoseMode/Cutscenes/" + name + ".txt", lines);
+        Mod.StartCutscene(name, false);
+        return this;
+    }
+
+    /// <summary>The PrayWindow rows top to bottom.</summary>
+    public string[] Rows => GameObject.Find("PrayWindow").GetComponentsInChildren<UILabel>().OrderByDescending(l => l.transform.localPosition.y).Select(l => l.text).ToArray();
+
+    public static GameObject Find(string path) => GameObject.Find(path);
+}
