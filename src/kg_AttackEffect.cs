@@ -23,9 +23,8 @@ public class kg_AttackEffect : MonoBehaviour
 				UnityEngine.Object.Destroy(base.gameObject);
 				return;
 			}
-			// Moves one world unit along global forward each frame, not along the facing set by
-			// LookAt.
-			base.transform.position += Vector3.forward;
+			// Moves one world unit each frame along the facing set by LookAt.
+			base.transform.position += base.transform.forward;
 			// Coming within one unit of the player ends the game.
 			if (Vector3.Distance(base.transform.position, this.yan_transform.position) < 1f)
 			{

@@ -743,9 +743,8 @@ public class kg_CutsceneModule : MonoBehaviour {
                         case "RefMoveSomething":
                             OneFrame = false;
                             Timer += Time.deltaTime;
-                            // This moves by the target's world position used as a velocity, not by
-                            // the direction toward it.
-                            GameObject.Find (Commands[1]).GetComponent<CharacterController>().Move (GameObject.Find (Commands[2]).transform.position * ReadFloat (Commands[4]) * Time.deltaTime);
+                            // This moves toward the target at the speed in field 4.
+                            GameObject.Find (Commands[1]).GetComponent<CharacterController>().Move ((GameObject.Find (Commands[2]).transform.position - GameObject.Find (Commands[1]).transform.position).normalized * ReadFloat (Commands[4]) * Time.deltaTime);
                             if (Timer > ReadFloat (Commands[3])) {
                                 Timer = 0;
                             } else {
@@ -1216,21 +1215,17 @@ public class kg_CutsceneModule : MonoBehaviour {
                             break;
 
                         case "Duplicate":
-                            // The first new GameObject is replaced right away, so an extra empty
-                            // object stays in the scene each time.
-                            GameObject duplicate = new GameObject();
-                            duplicate = Instantiate<GameObject> (GameObject.Find (Commands[1]));
+                            GameObject duplicate = Instantiate<GameObject> (GameObject.Find (Commands[1]));
                             duplicate.name = Commands[2];
                             break;
 
                         case "Duplicate2":
-                            GameObject duplicate2 = new GameObject();
-                            duplicate2 = Instantiate<GameObject> (GameObject.Find (Commands[1]), new Vector3 (ReadFloat (Commands[2]), ReadFloat (Commands[3]), ReadFloat (Commands[4])), new Quaternion (ReadFloat (Commands[5]), ReadFloat (Commands[6]), ReadFloat (Commands[7]), ReadFloat (Commands[8])));
+                            GameObject duplicate2 = Instantiate<GameObject> (GameObject.Find (Commands[1]), new Vector3 (ReadFloat (Commands[2]), ReadFloat (Commands[3]), ReadFloat (Commands[4])), new Quaternion (ReadFloat (Commands[5]), ReadFloat (Commands[6]), ReadFloat (Commands[7]), ReadFloat (Commands[8])));
                             duplicate2.name = Commands[9];
                             break;
 
                         case "DuplicateChild":
-                            GameObject duplicateChild = new GameObject();
+                            GameObject duplicateChild;
                             Transform[] duplicateCandidates = GameObject.Find (Commands[1]).GetComponentsInChildren<Transform>(true);
                             for (int i = 0; i < duplicateCandidates.Length; i++) {
                                 Transform candidate = duplicateCandidates[i];
@@ -1845,7 +1840,7 @@ public class kg_CutsceneModule : MonoBehaviour {
                                     CurrentCommand++;
                                 }
                             } else if (Commands[1] == "YanNearEditObject") {
-                                if (Vector3.Distance (mPoseMode.Turtle.Yandere.transform.position, EditObject.transform.position) > ReadFloat (Commands[2])) {
+                                if (Vector3.Distance (mPoseMode.Turtle.Yandere.transform.position, EditObject.transform.position) < ReadFloat (Commands[2])) {
                                     CurrentCommand++;
                                 }
                             } else if (Commands[1] == "EditObjectNearPoint") {
@@ -1906,7 +1901,7 @@ public class kg_CutsceneModule : MonoBehaviour {
                                 }
                             } else if (Commands[1] == "Exists") {
                                 GameObject target = GameObject.Find (Commands[2]);
-                                if (target == null) {
+                                if (target != null) {
                                     CurrentCommand++;
                                 }
                             } else if (Commands[1] == "ObjectNearPoint") {
@@ -2160,7 +2155,7 @@ public class kg_CutsceneModule : MonoBehaviour {
                             break;
 
                         case "Physics.Gravity":
-                            GameObject.Find (Commands[1]).GetComponent<DynamicBone>().m_Gravity = new Vector3 (ReadFloat (Commands[3]), ReadFloat (Commands[4]), ReadFloat (Commands[5]));
+                            GameObject.Find (Commands[1]).GetComponent<DynamicBone>().m_Gravity = new Vector3 (ReadFloat (Commands[2]), ReadFloat (Commands[3]), ReadFloat (Commands[4]));
                             break;
 
                         case "Physics.enabled":
@@ -2210,7 +2205,7 @@ public class kg_CutsceneModule : MonoBehaviour {
                                 anims2[animCount] = anim.name;
                                 animCount++;
                             }
-                            File.WriteAllLines (Application.streamingAssetsPath + GameObject.Find (Commands[1]).name + " Animations.txt", anims2);
+                            File.WriteAllLines (Application.streamingAssetsPath + "/" + GameObject.Find (Commands[1]).name + " Animations.txt", anims2);
                             break;
 
                         case "YanPathsu":
@@ -2284,11 +2279,10 @@ public class kg_CutsceneModule : MonoBehaviour {
                             break;
 
                         case "ChangeScheduleDestinationTarget":
-                            // The position goes in fields 2–4, but the destination index is also
-                            // read from field 2.
+                            // Field 2 is the destination index, the position and angles follow it.
                             GameObject scheduleSpot = new GameObject();
-                            scheduleSpot.transform.position = new Vector3 (ReadFloat (Commands[2]), ReadFloat (Commands[3]), ReadFloat (Commands[4]));
-                            scheduleSpot.transform.eulerAngles = new Vector3 (ReadFloat (Commands[5]), ReadFloat (Commands[6]), ReadFloat (Commands[7]));
+                            scheduleSpot.transform.position = new Vector3 (ReadFloat (Commands[3]), ReadFloat (Commands[4]), ReadFloat (Commands[5]));
+                            scheduleSpot.transform.eulerAngles = new Vector3 (ReadFloat (Commands[6]), ReadFloat (Commands[7]), ReadFloat (Commands[8]));
                             GameObject.Find (Commands[1]).GetComponent<StudentScript>().Destinations[ReadInt (Commands[2])] = scheduleSpot.transform;
                             break;
 
@@ -2400,21 +2394,21 @@ public class kg_CutsceneModule : MonoBehaviour {
 
                         case "SmoothRotation3":
                             // This is a per-frame Lerp of the Euler angles, so it eases toward the
-                            // target and does not reach it in a set time. The return stops the
-                            // step-through only once the exact target equals the current angles;
-                            // until then the script moves on after one frame. Angles near 0 and
-                            // 360 can blend the long way round.
+                            // target and does not reach it in a set time. The return holds the
+                            // script on this line until the angles equal the target. Angles near 0
+                            // and 360 can blend the long way round.
                             GameObject.Find (Commands[1]).transform.eulerAngles = Vector3.Lerp (GameObject.Find (Commands[1]).transform.eulerAngles, new Vector3 (ReadFloat (Commands[2]), ReadFloat (Commands[3]), ReadFloat (Commands[4])), Time.deltaTime * ReadFloat (Commands[5]));
-                            if (GameObject.Find (Commands[1]).transform.eulerAngles == new Vector3 (ReadFloat (Commands[2]), ReadFloat (Commands[3]), ReadFloat (Commands[4]))) {
+                            if (GameObject.Find (Commands[1]).transform.eulerAngles != new Vector3 (ReadFloat (Commands[2]), ReadFloat (Commands[3]), ReadFloat (Commands[4]))) {
                                 return;
                             }
                             break;
 
                         case "SmoothPosition":
-                            // This is one Lerp step per visit to the line. With deltaTime 0.02 and
-                            // a speed of 5, each step covers a tenth of the remaining distance.
+                            // This is one Lerp step per frame, and the script stays on the line
+                            // until the target is reached. With deltaTime 0.02 and a speed of 5,
+                            // each step covers a tenth of the remaining distance.
                             GameObject.Find (Commands[1]).transform.position = Vector3.Lerp (GameObject.Find (Commands[1]).transform.position, new Vector3 (ReadFloat (Commands[2]), ReadFloat (Commands[3]), ReadFloat (Commands[4])), Time.deltaTime * ReadFloat (Commands[5]));
-                            if (GameObject.Find (Commands[1]).transform.position == new Vector3 (ReadFloat (Commands[2]), ReadFloat (Commands[3]), ReadFloat (Commands[4]))) {
+                            if (GameObject.Find (Commands[1]).transform.position != new Vector3 (ReadFloat (Commands[2]), ReadFloat (Commands[3]), ReadFloat (Commands[4]))) {
                                 return;
                             }
                             break;
@@ -2524,9 +2518,8 @@ public class kg_CutsceneModule : MonoBehaviour {
                             break;
 
                         case "ListSceneObjects":
-                            // The list is written to " GameObjects.txt", but " Objects.txt" is the
-                            // file created or cleared. When that file already exists, inactive
-                            // roots are listed as well.
+                            // The list is written to " Objects.txt", created or cleared first. When
+                            // that file already exists, inactive roots are listed as well.
                             if (File.Exists (Application.streamingAssetsPath + "/" + Application.loadedLevelName + " Objects.txt")) {
                                 File.Delete (Application.streamingAssetsPath + "/" + Application.loadedLevelName + " Objects.txt");
                                 File.Create (Application.streamingAssetsPath + "/" + Application.loadedLevelName + " Objects.txt").Close ();
@@ -2534,14 +2527,14 @@ public class kg_CutsceneModule : MonoBehaviour {
                                 for (int i = 0; i < allTransforms.Length; i++) {
                                     Transform root = allTransforms[i];
                                     if (root.parent == null) {
-                                        File.AppendAllText (Application.streamingAssetsPath + "/" + Application.loadedLevelName + " GameObjects.txt", root.name + "\r\n");
+                                        File.AppendAllText (Application.streamingAssetsPath + "/" + Application.loadedLevelName + " Objects.txt", root.name + "\r\n");
                                     }
                                 }
                             } else {
                                 File.Create (Application.streamingAssetsPath + "/" + Application.loadedLevelName + " Objects.txt").Close ();
                                 foreach (var root in UnityEngine.Object.FindObjectsOfType<Transform>()) {
                                     if (root.parent == null) {
-                                        File.AppendAllText (Application.streamingAssetsPath + "/" + Application.loadedLevelName + " GameObjects.txt", root.name + "\r\n");
+                                        File.AppendAllText (Application.streamingAssetsPath + "/" + Application.loadedLevelName + " Objects.txt", root.name + "\r\n");
                                     }
                                 }
                             }
@@ -3039,11 +3032,11 @@ public class kg_CutsceneModule : MonoBehaviour {
                             OneFrame = Convert.ToBoolean (Commands[1]);
                             break;
 
-                        // This skips the next line and ends the frame, so this line's increment
-                        // and the common one together move past two lines by the next frame.
+                        // This skips the next line: this line's increment and the common one
+                        // together move past two lines.
                         case "Skip":
                             CurrentCommand++;
-                            return;
+                            break;
 
                         // Stops at once, without the common increment, so calling PlayCutscene
                         // again is the only way to run it again.

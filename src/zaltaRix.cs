@@ -295,8 +295,8 @@ public class zaltaRix : MonoBehaviour
             Accessories[0] = "Book";
             Accessories[1] = "ArmBand";
             Accessories[2] = "Lunch box";
-            Accessories[3] = "Chopsticks";
-            Accessories[4] = "Phone";
+            Accessories[3] = "Phone";
+            Accessories[4] = "Chopsticks";
             Accessories[5] = "Green Phone";
             Accessories[6] = "Pen";
             Accessories[7] = "Leg warmers";
@@ -539,9 +539,8 @@ public class zaltaRix : MonoBehaviour
                     break;
             }
 
-            // Runs every frame while Added is false and the level has a matching cutscene file.
-            // Added2 is set, but it does not stop this block from running again.
-            if (File.Exists(Application.streamingAssetsPath + "/PoseMode/Cutscenes/ModScript/" + Application.loadedLevelName + ".txt"))
+            // Runs once while Added is false and the level has a matching cutscene file.
+            if (!Added2 && File.Exists(Application.streamingAssetsPath + "/PoseMode/Cutscenes/ModScript/" + Application.loadedLevelName + ".txt"))
             {
                 Added2 = true;
                 try
@@ -677,8 +676,8 @@ public class zaltaRix : MonoBehaviour
                                         Menu = 5;
                                         // Keeps the four-entry student page in range before it
                                         // opens.
-                                        if (CharacterID > EditStudents.Length - 3)
-                                            CharacterID = EditStudents.Length - 3;
+                                        if (CharacterID > FindObjectsOfType<StudentScript>().Length - 4)
+                                            CharacterID = FindObjectsOfType<StudentScript>().Length - 4;
                                     }
 
                                     if (!NoCharacterSelected)
@@ -839,15 +838,14 @@ public class zaltaRix : MonoBehaviour
                                     else if (Selected == 6)
                                     {
                                         CharacterID++;
-                                        // The upper bound is count - 3, so the page can still show
+                                        // The upper bound is count - 4, so the page can still show
                                         // entries at CharacterID..CharacterID+3.
-                                        if (CharacterID >= FindObjectsOfType<StudentScript>().Length - 3)
-                                            CharacterID = FindObjectsOfType<StudentScript>().Length - 3;
+                                        if (CharacterID >= FindObjectsOfType<StudentScript>().Length - 4)
+                                            CharacterID = FindObjectsOfType<StudentScript>().Length - 4;
                                     }
 
                                     // A Previous or Next press also selects the student at
-                                    // CharacterID. The index can go out of range after +3 on the
-                                    // last page, and the outer catch then shows the crash page.
+                                    // CharacterID.
                                     EditCharacter = FindObjectsOfType<StudentScript>()[CharacterID];
                                     EditTransform = FindBone(EditCharacter.gameObject, Bones[Bone]);
                                     EditObjectRef[0] = EditCharacter.gameObject;
@@ -1036,10 +1034,10 @@ public class zaltaRix : MonoBehaviour
                                 else if (Menu == 13)
                                 {
                                     // The bone page shows four entries from Bone, so Bone is
-                                    // clamped to Length - 3 before opening it.
+                                    // clamped to Length - 4 before opening it.
                                     if (Selected == 2)
-                                        if (Bone > Bones.Length - 3)
-                                            Bone = Bones.Length - 3;
+                                        if (Bone > Bones.Length - 4)
+                                            Bone = Bones.Length - 4;
                                     Menu += Selected;
                                 }
                                 // Pose -  Save and Load
@@ -1306,7 +1304,7 @@ public class zaltaRix : MonoBehaviour
                                     {
                                         EditObject--;
                                         if (EditObject < 0)
-                                            EditObject = EditObjectRef[1].GetComponentsInChildren<Transform>().Length - 4;
+                                            EditObject = EditObjectRef[1].GetComponentsInChildren<Transform>(true).Length - 4;
                                     }
                                     else if (Selected == 2)
                                     {
@@ -1325,10 +1323,10 @@ public class zaltaRix : MonoBehaviour
                                     else if (Selected == 5)
                                     {
                                         EditObject++;
-                                        if (EditObject > EditObjectRef[1].GetComponentsInChildren<Transform>().Length - 1)
+                                        if (EditObject > EditObjectRef[1].GetComponentsInChildren<Transform>(true).Length - 1)
                                             EditObject = 0;
                                     }
-                                    EditObjectRef[0] = EditObjectRef[1].GetComponentsInChildren<Transform>()[EditObject].gameObject;
+                                    EditObjectRef[0] = EditObjectRef[1].GetComponentsInChildren<Transform>(true)[EditObject].gameObject;
                                 }
                                 // Stuff / Load Pose
                                 else if (Menu == 25)
@@ -2045,6 +2043,7 @@ public class zaltaRix : MonoBehaviour
             Labels[2].color = Labels[5].color;
             Labels[3].color = Labels[5].color;
             Labels[4].color = Labels[5].color;
+            Labels[6].color = Labels[5].color;
         }
 
         try
@@ -2053,9 +2052,9 @@ public class zaltaRix : MonoBehaviour
             if (Menu == 0)
             {
                 Labels[0].text = "Edit Characters";
-                Labels[1].text = "Advanced Edit";
-                Labels[2].text = "Edit Scene";
-                Labels[3].text = "Stuff";
+                Labels[1].text = "Edit Scene";
+                Labels[2].text = "Stuff";
+                Labels[3].text = "Advanced Edit";
                 Labels[4].text = "Fly with Camera";
                 Labels[5].text = "Leave";
             }
@@ -2140,7 +2139,7 @@ public class zaltaRix : MonoBehaviour
                 StudentScript[] COUNT = FindObjectsOfType<StudentScript>();
                 if (CharacterID <= 0)
                     Labels[0].color -= new Color(0, 0, 0, .5f);
-                if (CharacterID >= COUNT.Length - 3)
+                if (CharacterID >= COUNT.Length - 4)
                     Labels[6].color -= new Color(0, 0, 0, .5f);
 
                 Labels[0].text = "UP";
@@ -3389,6 +3388,7 @@ public class zaltaRix : MonoBehaviour
             LoadTransform(lines, FindBone(EditObjectRef[0], lines.Split('/')[0]), GUITransform);
             x1++;
         }
+        PortraitTimer = 0;
         Portrait = true;
         PortraitStudName = Student.name;
     }
