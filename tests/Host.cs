@@ -52,6 +52,20 @@ public sealed class Host
 
     public Host Do(params string[] lines) { foreach (string l in lines) Do(l); return this; }
 
+    /// <summary>Moves the highlight down to each row in turn and presses A there.</summary>
+    public Host Choose(params int[] rows)
+    {
+        foreach (int row in rows)
+        {
+            for (int i = 0; i < 9 && Mod.Selected != row; i++) Do("down");
+            Do("A");
+        }
+        return this;
+    }
+
+    /// <summary>Opens the menu in a set-up SchoolScene and chooses the rows.</summary>
+    public Host Menu(params int[] rows) => Do("2", "x").Choose(rows);
+
     public string File(string relative) => Path.Combine(Assets, relative);
 
     public Host Write(string relative, params string[] lines)

@@ -173,6 +173,7 @@ public static class SchoolScene
             manager.Students[id] = Student(manager, id, id % 2 == 0, "Student_" + id, true).GetComponent<StudentScript>();
         }
         manager.JSON.Students[33].Name = "Reserved";
+        manager.JSON.Students[90].Name = "Kaori Endo";
         manager.Teachers = new[] { Student(manager, 90, false, "Teacher_90", true).GetComponent<StudentScript>() };
         manager.Teachers[0].Teacher = manager.Teachers[0].Cosmetic.Teacher = true;
 
@@ -251,7 +252,7 @@ public static class SchoolScene
         CosmeticScript c = g.AddComponent<CosmeticScript>();
         g.AddComponent<BoxCollider>();
         s.StudentID = c.StudentID = id;
-        s.Name = id > 0 && id < StudentNames.Length ? StudentNames[id] : "";
+        s.Name = manager.JSON.Students[id].Name == "Unknown" ? "" : manager.JSON.Students[id].Name;
         s.Male = c.Male = male;
         s.Cosmetic = c;
         s.StudentManager = manager;
