@@ -6,7 +6,8 @@ public class kg_HighLightBugScript : MonoBehaviour
 	private void Update()
 	{
 		// While the pose menu is open, up and down move the highlight over the labelled rows
-		// 1-6 and 8; row 7 has no label and is stepped over.
+		// 1-6 and 8; row 7 has no label and is stepped over, as is row 2 of Edit Scene, which
+		// only shows the selected object's name.
 		if (this.PoseMode.PoseMode)
 		{
 			if (Input.GetKeyDown("up"))
@@ -24,6 +25,10 @@ public class kg_HighLightBugScript : MonoBehaviour
 				if (this.PoseMode.Selected == 7)
 				{
 					this.PoseMode.Selected = 8;
+				}
+				else if (this.PoseMode.Menu == 2 && this.PoseMode.Selected == 2)
+				{
+					this.PoseMode.Selected = 3;
 				}
 				this.PoseMode.UpdateHighlight();
 			}

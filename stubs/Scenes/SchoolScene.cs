@@ -209,7 +209,9 @@ public static class SchoolScene
         // Labels, props and specials looked up by name or type
         Add<ArmDetectorScript>("ArmDetector").DemonSubtitle = Add<UILabel>("DemonSubtitle");
         Add<UILabel>("EventSubtitle");
-        Add<TrashCanScript>("TrashCan", null, 3, 0, 3).gameObject.AddComponent<BoxCollider>();
+        TrashCanScript trashCan = Add<TrashCanScript>("TrashCan", null, 0, 1.5f, 6);
+        trashCan.gameObject.AddComponent<BoxCollider>();
+        trashCan.gameObject.AddComponent<Rigidbody>();
         DelinquentManagerScript delinquents = Add<DelinquentManagerScript>("DelinquentManager");
         delinquents.Delinquents = Obj("Delinquents");
         delinquents.Panel = Obj("DelinquentPanel");
@@ -225,6 +227,8 @@ public static class SchoolScene
         string[] specials = { "RivalChan", "Ghost-chan", "Kitten", "NurseChan", "GardeningClubLeader", "ArmDemon", "Succubus", "FlameDemon" };
         for (int i = 0; i < specials.Length; i++) Obj(specials[i], null, 50 + 5 * i, 0, 50);
         GameObject.Find("Ghost-chan").AddComponent<GhostScript>();
+        Obj("Collar", GameObject.Find("Kitten").transform, active: false);
+        Obj("TailTip", Obj("Tail", GameObject.Find("Kitten").transform).transform);
         Add<GardeningClubMemberScript>("GardeningClubMember", null, 52, 0, 40).gameObject.AddComponent<Animation>();
         Add<HeadmasterScript>("Headmaster", null, 0, 10, 80).MyAnimation = Animated(GameObject.Find("Headmaster"), "headmasterIdle");
         Animated(Add<CounselorScript>("Counselor", null, 5, 10, 80).gameObject, "counselorIdle");
