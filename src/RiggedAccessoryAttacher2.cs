@@ -6,7 +6,11 @@ public class RiggedAccessoryAttacher2 : MonoBehaviour
 	private void OnEnable()
 	{
 		// Puts the accessory's skinned mesh on root's bones of the same names, with
-		// accessoryMaterials.
+		// accessoryMaterials, once both are set.
+		if (this.root == null || this.accessory == null)
+		{
+			return;
+		}
 		SkinnedMeshRenderer Source = this.accessory.GetComponentInChildren<SkinnedMeshRenderer>(true);
 		Transform[] RootBones = this.root.GetComponentsInChildren<Transform>(true);
 		GameObject Attached = new GameObject(this.accessory.name);

@@ -259,6 +259,7 @@ public static class SchoolScene
         s.Name = manager.JSON.Students[id].Name == "Unknown" ? "" : manager.JSON.Students[id].Name;
         s.Male = c.Male = male;
         s.Cosmetic = c;
+        c.TextureManager = manager.TextureManager;
         s.StudentManager = manager;
         s.JSON = manager.JSON;
         s.Character = Obj("Character", g.transform);

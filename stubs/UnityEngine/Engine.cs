@@ -55,6 +55,10 @@ namespace UnityEngine
         internal static IEnumerable<Component> Components(bool includeInactive) =>
             Objects.ToArray().Where(g => !g.destroyed && (includeInactive || g.activeInHierarchy)).SelectMany(g => g.components.ToArray());
 
+        /// <summary>The scene's GameObjects, each followed by its components.</summary>
+        internal static IEnumerable<Object> All(bool includeInactive) =>
+            Objects.ToArray().Where(g => !g.destroyed && (includeInactive || g.activeInHierarchy)).SelectMany(g => g.components.ToArray().Prepend<Object>(g));
+
         internal static GameObject Find(string path)
         {
             string[] parts = path.Trim('/').Split('/');

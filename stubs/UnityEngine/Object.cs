@@ -40,9 +40,9 @@ namespace UnityEngine
         }
 
         public static T FindObjectOfType<T>() where T : class => FindObjectsOfType<T>().FirstOrDefault();
-        public static T[] FindObjectsOfType<T>() where T : class => Engine.Components(false).OfType<T>().ToArray();
+        public static T[] FindObjectsOfType<T>() where T : class => Engine.All(false).OfType<T>().ToArray();
         public static Object FindObjectOfType(Type t) => FindObjectsOfType(t).FirstOrDefault();
-        public static Object[] FindObjectsOfType(Type t) => Engine.Components(false).Where(t.IsInstanceOfType).ToArray();
+        public static Object[] FindObjectsOfType(Type t) => Engine.All(false).Where(t.IsInstanceOfType).ToArray();
 
         public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Clone(original, parent);

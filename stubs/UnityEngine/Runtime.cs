@@ -93,7 +93,7 @@ namespace UnityEngine
     public static class Resources
     {
         public static T[] FindObjectsOfTypeAll<T>() where T : class =>
-            Engine.Objects.ToArray().Cast<object>().Concat(Engine.Components(true)).OfType<T>().Distinct().ToArray();
+            Engine.All(true).OfType<T>().ToArray();
     }
 
     public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }

@@ -30,8 +30,23 @@ namespace UnityEngine
             set => localPosition = parentValue == null ? value : parentValue.InverseTransformPoint(value);
         }
         public Vector3 lossyScale => parentValue == null ? localScale : Vector3.Scale(parentValue.lossyScale, localScale);
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
+        // As in Unity, the angles last set are handed back while the rotation is unchanged.
+        private Vector3 eulerHint;
+        private Quaternion eulerHintFor;
+        private bool hasEulerHint;
+
+        public Vector3 localEulerAngles
+        {
+            get => hasEulerHint && SameBits(localRotation, eulerHintFor) ? eulerHint : localRotation.eulerAngles;
+            set { localRotation = Quaternion.Euler(value); eulerHint = value; eulerHintFor = localRotation; hasEulerHint = true; }
+        }
+        public Vector3 eulerAngles
+        {
+            get => parentValue == null ? localEulerAngles : rotation.eulerAngles;
+            set { if (parentValue == null) localEulerAngles = value; else rotation = Quaternion.Euler(value); }
+        }
+
+        private static bool SameBits(Quaternion a, Quaternion b) => a.x == b.x && a.y == b.y && a.z == b.z && a.w == b.w;
         public Vector3 forward => rotation * Vector3.forward;
         public Vector3 right => rotation * Vector3.right;
         public Vector3 up => rotation * Vector3.up;
@@ -48,6 +63,8 @@ namespace UnityEngine
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
         {
+            // As in Unity, a transform can't become a child of itself or of its own children.
+            if (p != null && p.IsChildOf(this)) return;
             Vector3 pos = position, scale = lossyScale; Quaternion rot = rotation;
             parentValue?.children.Remove(this);
             parentValue = p;
