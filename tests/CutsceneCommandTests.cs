@@ -7,20 +7,10 @@ using Object = UnityEngine.Object;
 
 public class CutsceneCommandTests
 {
-    /// <summary>Runs the lines in one frame (OneFrame) in a set-up SchoolScene.</summary>
-    private static Host Run(params string[] lines)
-    {
-        Host host = new Host().Do("2");
-        File.WriteAllBytes(host.File("tex.png"), Texture2D.BlankPng(8, 4));
-        return host.Play("test", new[] { "OneFrame:true" }.Concat(lines).Concat(new[] { "end" }).ToArray()).Do("1");
-    }
-
-    private static StudentScript Student(int id) => Host.Find("Student_" + id).GetComponent<StudentScript>();
-
     [Fact]
     public void C2_PlayerCommands()
     {
-        Host host = Run("Atmosphere:30", "DecAtmosphere:5", "Sanity:80", "DecSanity:10", "YanCanMove:false", "HUD:false",
+        Host host = Host.Script("Atmosphere:30", "DecAtmosphere:5", "Sanity:80", "DecSanity:10", "YanCanMove:false", "HUD:false",
             "TimePaused:true", "TimeText:Noon", "SetTime:720", "YanHair:2", "OpenTexture:tex.png", "YanUniformTex:2", "YanSetUniform:2",
             "YanEmptyHands", "DestroyYanPantys", "Shape:Yan:0:50", "LayerToYan:Kitten", "FlyCamera:true", "FirstPersonCam:true",
             "SanityBasedKills:true", "SetGameOver");
@@ -52,7 +42,7 @@ public class CutsceneCommandTests
     [Fact]
     public void C2_PathfindingHandsThePlayerToAIPathAndBack()
     {
-        Host host = Run("YanPathsu:0:0:10");
+        Host host = Host.Script("YanPathsu:0:0:10");
         YandereScript yan = host.Mod.Yan;
         Assert.False(yan.enabled);
         host.Do("20");
@@ -65,7 +55,7 @@ public class CutsceneCommandTests
     [Fact]
     public void C3_PlayerAnimationCommands()
     {
-        Host host = Run("YanAddNew", "YanReplaceAnim:f02_newWalk_00:f02_down_22", "YanSetAnimWeight:f02_down_22:0.5",
+        Host host = Host.Script("YanAddNew", "YanReplaceAnim:f02_newWalk_00:f02_down_22", "YanSetAnimWeight:f02_down_22:0.5",
             "YanExistingAnimationSpeed:f02_down_22:3", "YanSetAnimLoop:f02_down_22:1", "YandereAnimation.Layer:f02_down_22:2",
             "Walk_YanExistingAnimationSpeed:2", "YanSetIdleAnim:f02_down_22", "YanPlayExistingAnimation:delinquentIdle_01", "YanListAnims");
         Animation anims = host.Mod.Yan.CharacterAnimation;
@@ -86,7 +76,7 @@ public class CutsceneCommandTests
     [Fact]
     public void C4_ObjectCommands()
     {
-        Host host = Run("RefPosition:Kitten:1:2:3", "RefRotation3:Kitten:0:90:0", "RefScale:Kitten:2:2:2", "Duplicate:Kitten:Kitten2",
+        Host host = Host.Script("RefPosition:Kitten:1:2:3", "RefRotation3:Kitten:0:90:0", "RefScale:Kitten:2:2:2", "Duplicate:Kitten:Kitten2",
             "Attach2:SCP:Kitten:false", "RenameRefChild:Kitten:Tail:Tail2", "ActivateChild:Kitten:Collar:true",
             "DuplicateChild:Kitten:Collar:Collar2", "SetLayer:Kitten2:5", "AddRigidbody:Kitten2", "Physics.Add:Kitten2:0.1:0.2:0.3:0:-1:0",
             "Physics.Gravity:Kitten2:0:-2:0", "SaveChilds:childs.txt:Kitten", "SaveParents:parents.txt:TailTip",
@@ -114,7 +104,7 @@ public class CutsceneCommandTests
     [Fact]
     public void C4_SmoothMovesHoldTheScriptUntilTheTarget()
     {
-        Host host = Run("SmoothPosition:Kitten:60:0:60:10", "SmoothRotation3:Kitten:0:90:0:10", "err:arrived");
+        Host host = Host.Script("SmoothPosition:Kitten:60:0:60:10", "SmoothRotation3:Kitten:0:90:0:10", "err:arrived");
         Assert.Equal("", host.Mod.erroemsg);
         host.Do("60");
         Assert.Equal(new Vector3(60, 0, 60), Host.Find("Kitten").transform.position);
@@ -124,7 +114,7 @@ public class CutsceneCommandTests
     [Fact]
     public void C4_MovesGoTowardTheirTarget()
     {
-        Host host = Run("RefMoveSomething:YandereChan:Kitten:1:4");
+        Host host = Host.Script("RefMoveSomething:YandereChan:Kitten:1:4");
         host.Do("30");
         Vector3 position = host.Mod.Yan.transform.position;
         Assert.Equal(4f, position.magnitude, 1);
@@ -134,23 +124,23 @@ public class CutsceneCommandTests
     [Fact]
     public void C5_TextureAndColourCommands()
     {
-        Host host = Run("OpenTexture:tex.png", "OpenTexture2:tex.png", "Texture:0:Student_1", "SubTextures2:0:Hair_1",
+        Host host = Host.Script("OpenTexture:tex.png", "OpenTexture2:tex.png", "Texture:0:Student_1", "SubTextures2:0:Hair_1",
             "RefTexture:1:Student_3:tex.png", "MergeTex", "StudTex:Student_4:2", "SetStudentFaceTexture:Student_5:tex.png",
             "RendererColor:Hair_1:1:0:0", "SkinnedMeshColor:Student_2Body:0:0:1", "ChangeMaterialShader.ThroughFind:Hair_1:0:Toon",
             "ChangeShaderFloat.ThroughFind:Hair_1:0:_Gloss:0.5", "StudentBlush:Student_1:0.7", "AllLabelsColor:0:1:0",
             "RenderAmbientLight:0.1:0.2:0.3:1", "Outlines.Add:Kitten", "Outlines.Color:Kitten:1:0:0", "NullTexture2:1:Student_1");
-        Assert.Equal(8, Student(1).MyRenderer.materials[0].mainTexture.width);
-        Assert.Null(Student(1).MyRenderer.materials[1].mainTexture);
+        Assert.Equal(8, Host.Student(1).MyRenderer.materials[0].mainTexture.width);
+        Assert.Null(Host.Student(1).MyRenderer.materials[1].mainTexture);
         Material hair = Host.Find("Hair_1").GetComponent<Renderer>().materials[0];
         Assert.Equal(8, hair.mainTexture.width);
         Assert.Equal(Color.red, hair.color);
         Assert.Equal("Toon", hair.shader.name);
         Assert.Equal(0.5f, hair.GetFloat("_Gloss"));
-        Assert.Equal(8, Student(3).MyRenderer.materials[1].mainTexture.width);
-        Assert.Same(Student(4).Cosmetic.UniformTexture, Student(4).MyRenderer.materials[2].mainTexture);
-        Assert.Equal(8, Student(5).Cosmetic.FaceTexture.width);
-        Assert.Equal(new Color(0, 0, 1), Student(2).MyRenderer.materials[0].color);
-        Assert.Equal(0.7f, Student(1).MyRenderer.materials[2].GetFloat("_BlendAmount"));
+        Assert.Equal(8, Host.Student(3).MyRenderer.materials[1].mainTexture.width);
+        Assert.Same(Host.Student(4).Cosmetic.UniformTexture, Host.Student(4).MyRenderer.materials[2].mainTexture);
+        Assert.Equal(8, Host.Student(5).Cosmetic.FaceTexture.width);
+        Assert.Equal(new Color(0, 0, 1), Host.Student(2).MyRenderer.materials[0].color);
+        Assert.Equal(0.7f, Host.Student(1).MyRenderer.materials[2].GetFloat("_BlendAmount"));
         Assert.Equal(new Color(0, 1, 0), Host.Find("EventSubtitle").GetComponent<UILabel>().color);
         Assert.Equal(new Color(0.1f, 0.2f, 0.3f, 1), RenderSettings.ambientLight);
         Assert.Equal(Color.red, Host.Find("Kitten").GetComponent<OutlineScript>().color);
@@ -169,13 +159,13 @@ public class CutsceneCommandTests
             "DeliYanHair:FemaleDelinquentHair1", "DoStudAccessory:Student_1:0:true", "ListHairs", "end").Do("1");
         Assert.Equal(new Vector3(1, 2, 3), Host.Find("Hat1").transform.position);
         Assert.Equal("DancerBody", host.Mod.Yan.MyRenderer.sharedMesh.name);
-        Assert.True(Student(1).CharacterAnimation["wave"].wrapMode == WrapMode.Loop);
+        Assert.True(Host.Student(1).CharacterAnimation["wave"].wrapMode == WrapMode.Loop);
         Assert.Equal("dark", Object.FindObjectOfType<PostProcessingBehaviour>().profile.name);
-        Assert.Contains(host.Mod.FindBone(Student(2).gameObject, "Hips").Cast<Transform>(), bone => bone.name == "Hips");
+        Assert.Contains(host.Mod.FindBone(Host.Student(2).gameObject, "Hips").Cast<Transform>(), bone => bone.name == "Hips");
         Assert.Same(host.Mod.Yan.Head, Host.Find("yanhair").transform.parent);
-        Assert.Same(Student(2).Head, host.Mod.Yan.Hairstyles[3].transform.parent);
+        Assert.Same(Host.Student(2).Head, host.Mod.Yan.Hairstyles[3].transform.parent);
         Assert.Same(host.Mod.Yan.Head, Host.Find("FemaleDelinquentHair1").transform.parent);
-        Assert.Same(Student(1).Head, host.Mod.Yan.ClubAccessories[0].transform.parent);
+        Assert.Same(Host.Student(1).Head, host.Mod.Yan.ClubAccessories[0].transform.parent);
         Assert.Equal("Hair_0", File.ReadAllLines(host.File("hairs.txt"))[0]);
     }
 }

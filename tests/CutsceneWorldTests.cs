@@ -9,20 +9,10 @@ using Object = UnityEngine.Object;
 
 public class CutsceneWorldTests
 {
-    private static Host Run(params string[] lines)
-    {
-        Host host = new Host().Do("2");
-        File.WriteAllBytes(host.File("tex.png"), Texture2D.BlankPng(8, 4));
-        File.WriteAllBytes(host.File("PoseMode/Sounds/hi.wav"), SceneMenuTests.Wav(0.5f));
-        return host.Play("test", new[] { "OneFrame:true" }.Concat(lines).Concat(new[] { "end" }).ToArray()).Do("1");
-    }
-
-    private static StudentScript Student(int id) => Host.Find("Student_" + id).GetComponent<StudentScript>();
-
     [Fact]
     public void C7_StudentCommands()
     {
-        Host host = Run("CharacterToEdit:Student_1:true", "SetClothing:Student_2:4", "SetUniform:Student_3:2", "HairColor:Student_1:1:0:0",
+        Host host = Host.Script("CharacterToEdit:Student_1:true", "SetClothing:Student_2:4", "SetUniform:Student_3:2", "HairColor:Student_1:1:0:0",
             "HairStyle:Student_4:3", "SetAccessory:Student_5:5:true", "RightEyeColor:Student_1:0:1:0", "Private2:Student_2:true",
             "CharacterAddNew:Student_2", "CharacterAnimationPlay:Student_2:delinquentWalk_03", "CharacterSetWalkAnim:Student_3:f02_run_00",
             "CharacterSetPesonality:Student_3:0", "ChangeDestinationLocation:Student_3:1:5:0:5", "ChangeScheduleDestinationTarget:Student_4:1:7:0:7:0:90:0",
@@ -30,43 +20,43 @@ public class CutsceneWorldTests
             "Pathfinding.Enabled:Student_5:true", "PromptLabelText:Student_1/Prompt:0:Talk", "DecReputation:Student_1:5",
             "SetStudentName:4:Renamed", "SpawnStudent:33:New Girl", "KillCharacter:Student_6", "WitnessMurder:Student_7:true",
             "InvokeStudentMethod:Student_3:GetDestinations");
-        Assert.True(Student(1).Stop);
-        Assert.False(Student(1).Pathfinding.canMove);
-        Assert.Equal("JudoGi", Student(2).MyRenderer.sharedMesh.name);
-        Assert.Equal("FemaleUniform2", Student(3).MyRenderer.sharedMesh.name);
-        Assert.Equal(Color.red, Student(1).Cosmetic.HairRenderer.material.color);
-        Assert.True(Student(4).Cosmetic.MaleHair[3].activeSelf);
-        Assert.True(Student(5).Pen.activeSelf);
-        Assert.Equal(new Color(0, 1, 0), Student(1).Cosmetic.RightEyeRenderer.material.color);
-        Assert.True(Student(2).Private);
-        Assert.False(Student(2).CanTalk);
-        Assert.True(Student(2).CharacterAnimation.IsPlaying("delinquentWalk_03"));
-        Assert.Equal("f02_run_00", Student(3).WalkAnim);
-        Assert.Equal(PersonaType.Heroic, Student(3).Persona);
-        Assert.Equal(new Vector3(5, 0, 5), Student(3).Destinations[1].position);
-        Assert.Equal(new Vector3(7, 0, 7), Student(4).Destinations[1].position);
-        Assert.Equal(90f, Student(4).Destinations[1].eulerAngles.y, 3);
-        Assert.Equal("Roof", Student(4).ScheduleBlocks[0].destination);
-        Assert.Equal("     Talk", Student(1).Prompt.Label[0].text);
-        Assert.Equal(-5f, Student(1).Reputation.Reputation);
+        Assert.True(Host.Student(1).Stop);
+        Assert.False(Host.Student(1).Pathfinding.canMove);
+        Assert.Equal("JudoGi", Host.Student(2).MyRenderer.sharedMesh.name);
+        Assert.Equal("FemaleUniform2", Host.Student(3).MyRenderer.sharedMesh.name);
+        Assert.Equal(Color.red, Host.Student(1).Cosmetic.HairRenderer.material.color);
+        Assert.True(Host.Student(4).Cosmetic.MaleHair[3].activeSelf);
+        Assert.True(Host.Student(5).Pen.activeSelf);
+        Assert.Equal(new Color(0, 1, 0), Host.Student(1).Cosmetic.RightEyeRenderer.material.color);
+        Assert.True(Host.Student(2).Private);
+        Assert.False(Host.Student(2).CanTalk);
+        Assert.True(Host.Student(2).CharacterAnimation.IsPlaying("delinquentWalk_03"));
+        Assert.Equal("f02_run_00", Host.Student(3).WalkAnim);
+        Assert.Equal(PersonaType.Heroic, Host.Student(3).Persona);
+        Assert.Equal(new Vector3(5, 0, 5), Host.Student(3).Destinations[1].position);
+        Assert.Equal(new Vector3(7, 0, 7), Host.Student(4).Destinations[1].position);
+        Assert.Equal(90f, Host.Student(4).Destinations[1].eulerAngles.y, 3);
+        Assert.Equal("Roof", Host.Student(4).ScheduleBlocks[0].destination);
+        Assert.Equal("     Talk", Host.Student(1).Prompt.Label[0].text);
+        Assert.Equal(-5f, Host.Student(1).Reputation.Reputation);
         Assert.Equal("Renamed", Object.FindObjectOfType<JsonScript>().Students[4].Name);
         Assert.Equal("New Girl", Object.FindObjectOfType<StudentManagerScript>().Students[33].Name);
         Assert.True(StudentGlobals.GetStudentDead(6));
-        Assert.True(Student(6).Dead);
-        Assert.Equal(StudentWitnessType.Corpse, Student(7).Witnessed);
-        Assert.True(Student(7).WitnessCamera.MyCamera.enabled);
-        Assert.NotEqual("", Student(7).Subtitle.Label.text);
+        Assert.True(Host.Student(6).Dead);
+        Assert.Equal(StudentWitnessType.Corpse, Host.Student(7).Witnessed);
+        Assert.True(Host.Student(7).WitnessCamera.MyCamera.enabled);
+        Assert.NotEqual("", Host.Student(7).Subtitle.Label.text);
         host.Do("1");
-        Assert.Same(Student(3).Destinations[0], Student(3).CurrentDestination);
+        Assert.Same(Host.Student(3).Destinations[0], Host.Student(3).CurrentDestination);
         host.Do("20");
-        Assert.InRange(Vector3.Distance(new Vector3(15, 0, 10), Student(5).transform.position), 3.9f, 4.3f);
-        Assert.True(Student(5).transform.position.x > 15);
+        Assert.InRange(Vector3.Distance(new Vector3(15, 0, 10), Host.Student(5).transform.position), 3.9f, 4.3f);
+        Assert.True(Host.Student(5).transform.position.x > 15);
     }
 
     [Fact]
     public void C8_SoundAndVideoCommands()
     {
-        Host host = Run("PlaySound2:hi.wav:1:2:3", "PlaySound3:hi.wav:false:Kitten:0.5", "AddToThing.AudioSource:Nemesis",
+        Host host = Host.Script("PlaySound2:hi.wav:1:2:3", "PlaySound3:hi.wav:false:Kitten:0.5", "AddToThing.AudioSource:Nemesis",
             "OpenWWW:PoseMode/Sounds/hi.wav", "WaitForWWW.MMM", "AudioSource.clip.ToWWW", "AudioSource.volume:0.25", "AudioSource.Play",
             "Memory.Monitor:AudioSource", "DisposeWWW", "MusicVolume:0.3", "PlayVideo:clip.mp4");
         Assert.Contains(AudioSource.PlayedAtPoint, p => p.clip.name == "hi" && p.point == new Vector3(1, 2, 3));
@@ -88,7 +78,7 @@ public class CutsceneWorldTests
     [Fact]
     public void C9_ScreenCommands()
     {
-        Host host = Run("UILabelText:EventSubtitle:hello", "SubtitleColor:1:0:0:1", "SubtitleSize:2:2:2", "Subtitle2Text:demon",
+        Host host = Host.Script("UILabelText:EventSubtitle:hello", "SubtitleColor:1:0:0:1", "SubtitleSize:2:2:2", "Subtitle2Text:demon",
             "DisplayImage:tex.png:10:20:100:50:logo", "SetImageSize:0:0:0.5:0.25", "DisplayImageFromSize:tex.png:small",
             "DisplayImage.Change:logo:tex.png", "PhoneIconEnabled:1", "ScreenShot", "ScreenShot");
         host.Do("1");
@@ -107,7 +97,7 @@ public class CutsceneWorldTests
     [Fact]
     public void C10_WorldCommands()
     {
-        Host host = Run("Fence", "LockDoorAt:10:0:10", "OpenDoorAt:-10:0:10", "Gravity.Set:0:-3:0", "TimeScale:0.5", "DecTimeScale:0.25",
+        Host host = Host.Script("Fence", "LockDoorAt:10:0:10", "OpenDoorAt:-10:0:10", "Gravity.Set:0:-3:0", "TimeScale:0.5", "DecTimeScale:0.25",
             "WorldLight.Brightness:0.2", "Light.Create:Lamp:Spot:45:12", "Light.Color:Lamp:1:0:0", "Grayscale.desaturation:0.7",
             "Camera.intensity:3", "FadeScreen:true", "RainySky", "Pathfinding.Update", "RemoveDebugMenu", "RemoveEastereggMenu",
             "SaveClassSeat", "ClassSeatPosition:1:2:3");
@@ -132,7 +122,7 @@ public class CutsceneWorldTests
     [Fact]
     public void C11_FlowAndDataCommands()
     {
-        Host host = Run("SetEditObject:Kitten", "RefOldEditSystem:Kitten", "SaveScene:a", "RefPosition:Kitten:9:9:9", "LoadScene:save_a",
+        Host host = Host.Script("SetEditObject:Kitten", "RefOldEditSystem:Kitten", "SaveScene:a", "RefPosition:Kitten:9:9:9", "LoadScene:save_a",
             "PlayerPrefFloat:f:1.5", "PlayerPrefString:s:x", "ModifySkills:Chemistry:3", "EnablePoseModMenu:false",
             "Key:j:keyed:true", "AtTimeStartEvent:7.5:timed", "Notification:hello");
         host.Write("PoseMode/Cutscenes/keyed.txt", "PlayerPrefInt:keyed:1", "DecAtmosphere:1");
@@ -173,7 +163,7 @@ public class CutsceneWorldTests
     [Fact]
     public void C12_FinalLevelLaunchesTheDemonsAtThePlayer()
     {
-        Host host = Run("LoadLevel:Final");
+        Host host = Host.Script("LoadLevel:Final");
         Assert.Equal(20, Object.FindObjectsOfType<Transform>().Count(t => t.name == "InvertedSphere(Clone)"));
         Assert.True(host.Mod.YanNoclip);
         Assert.Equal(-90f, Object.FindObjectOfType<StudentManagerScript>().Atmosphere);
@@ -188,7 +178,7 @@ public class CutsceneWorldTests
     [Fact]
     public void C12_AMissIsDestroyedAfterTwentySeconds()
     {
-        Host host = Run("LoadLevel:Final");
+        Host host = Host.Script("LoadLevel:Final");
         host.Do("1");
         host.Mod.Yan.transform.position = new Vector3(0, 5000, 0);
         host.Do("401");

@@ -87,4 +87,15 @@ public sealed class Host
     public string[] Rows => GameObject.Find("PrayWindow").GetComponentsInChildren<UILabel>().OrderByDescending(l => l.transform.localPosition.y).Select(l => l.text).ToArray();
 
     public static GameObject Find(string path) => GameObject.Find(path);
+
+    public static StudentScript Student(int id) => Find("Student_" + id).GetComponent<StudentScript>();
+
+    /// <summary>Runs the lines in one frame (OneFrame) in a set-up SchoolScene, with tex.png and PoseMode/Sounds/hi.wav at hand.</summary>
+    public static Host Script(params string[] lines)
+    {
+        Host host = new Host().Do("2");
+        System.IO.File.WriteAllBytes(host.File("tex.png"), Texture2D.BlankPng(8, 4));
+        System.IO.File.WriteAllBytes(host.File("PoseMode/Sounds/hi.wav"), SceneMenuTests.Wav(0.5f));
+        return host.Play("test", new[] { "OneFrame:true" }.Concat(lines).Append("end").ToArray()).Do("1");
+    }
 }
