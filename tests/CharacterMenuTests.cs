@@ -15,6 +15,7 @@ public class CharacterMenuTests
         Assert.Equal("1- Aiko Sato", host.Rows[1]);
         host.Choose(6, 6, 6, 6, 6);
         Assert.Equal(new[] { "UP", "5- Yui Mori", "6- Kenji Ueda", "7- Hana Ono", "90- Kaori Endo", "DOWN", "Back" }, host.Rows);
+        Assert.Equal(0.5f, host.Mod.Turtle.PrayWindow.GetComponentsInChildren<UILabel>()[6].color.a);
         host.Choose(3);
         Assert.Equal("Kenji Ueda", host.Mod.EditCharacter.Name);
         Assert.Equal("Kenji Ueda", host.Rows[1]);

@@ -187,14 +187,16 @@ public class SceneMenuTests
     {
         Host host = new Host();
         host.Write("PoseMode/Poses/Smile.txt", "Hips/0.000/0.000/0.000/1.000/1.000/1.000/1.000/0.000/0.500/0.000");
-        host.Do("2").Play("portrait", "Portrait.Create:Student_1:Smile");
+        host.Do("2").Play("first", "Portrait.Create:Student_2:Smile");
+        host.Do("20").Play("portrait", "Portrait.Create:Student_1:Smile");
         host.Do("1");
         StudentScript student = Host.Find("Student_1").GetComponent<StudentScript>();
         Assert.Equal(new Vector3(0, 100, 0), student.transform.position);
         Assert.Equal(0.5f, host.Mod.FindBone(student.gameObject, "Hips").localPosition.y);
-        Assert.True(Object.FindObjectsOfType<Camera>().Single(c => c.name == "PortraitCamera").orthographic);
+        Assert.True(Object.FindObjectsOfType<Camera>().Last(c => c.name == "PortraitCamera").orthographic);
         host.Do("28");
         Assert.False(File.Exists(host.File("Portraits/Student_1.png")));
+        Assert.False(File.Exists(host.File("Portraits/Student_2.png")));
         host.Do("3");
         Assert.True(File.Exists(host.File("Portraits/Student_1.png")));
         host.Do("5");

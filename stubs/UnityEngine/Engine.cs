@@ -41,6 +41,9 @@ namespace UnityEngine
             RenderSettings.skybox = null; RenderSettings.ambientLight = Color.white;
             Physics.gravity = new Vector3(0, -9.81f, 0);
             GUI.Drawn.Clear();
+            Debug.Logged.Clear();
+            AudioSource.PlayedAtPoint.Clear();
+            Screen.SetResolution(1280, 720, false);
             SceneManager.sceneLoaded = null;
         }
 
