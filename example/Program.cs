@@ -28,16 +28,7 @@ public static class Program
         string line;
         while ((line = Console.ReadLine()) != null && !Engine.QuitRequested)
         {
-            List<string> tokens = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).ToList();
-            int repeat = 1;
-            if (tokens.Count > 0 && int.TryParse(tokens[0], out int n)) { repeat = n; tokens.RemoveAt(0); }
-            var keys = tokens.Where(t => !t.Contains('=')).ToList();
-            var axes = tokens.Where(t => t.Contains('=')).ToDictionary(t => t.Split('=')[0], t => float.Parse(t.Split('=')[1], System.Globalization.CultureInfo.InvariantCulture));
-            for (int i = 0; i < repeat && !Engine.QuitRequested; i++)
-            {
-                Input.SetFrame(keys, axes);
-                Engine.Frame();
-            }
+            Engine.Frames(line);
             string screen = Screen();
             if (screen != shown)
             {

@@ -168,9 +168,6 @@ public class CutsceneWorldTests
         Assert.True(host.Mod.YanNoclip);
         Assert.Equal(-90f, Object.FindObjectOfType<StudentManagerScript>().Atmosphere);
         Assert.Same(host.Mod.Yan.SlenderSkybox, RenderSettings.skybox);
-        Vector3 sphere = Host.Find("InvertedSphere(Clone)").transform.position;
-        host.Do("101");
-        Assert.NotEqual(sphere, Host.Find("InvertedSphere(Clone)").transform.position);
         for (int i = 0; i < 400 && !Engine.QuitRequested; i++) host.Do("1");
         Assert.True(Engine.QuitRequested);
     }
@@ -181,7 +178,9 @@ public class CutsceneWorldTests
         Host host = Host.Script("LoadLevel:Final");
         host.Do("1");
         host.Mod.Yan.transform.position = new Vector3(0, 5000, 0);
+        Vector3 sphere = Host.Find("InvertedSphere(Clone)").transform.position;
         host.Do("401");
+        Assert.NotEqual(sphere, Host.Find("InvertedSphere(Clone)").transform.position);
         Assert.False(Engine.QuitRequested);
         Assert.Empty(Object.FindObjectsOfType<kg_AttackEffect>());
     }

@@ -38,15 +38,7 @@ public sealed class Host
     /// <summary>One line of the example's input: "[N] token ...".</summary>
     public Host Do(string line)
     {
-        var tokens = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).ToList();
-        int repeat = 1;
-        if (tokens.Count > 0 && int.TryParse(tokens[0], out int n)) { repeat = n; tokens.RemoveAt(0); }
-        var axes = tokens.Where(t => t.Contains('=')).ToDictionary(t => t.Split('=')[0], t => float.Parse(t.Split('=')[1], System.Globalization.CultureInfo.InvariantCulture));
-        for (int i = 0; i < repeat; i++)
-        {
-            Input.SetFrame(tokens.Where(t => !t.Contains('=')), axes);
-            Engine.Frame();
-        }
+        Engine.Frames(line);
         return this;
     }
 

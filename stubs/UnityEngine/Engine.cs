@@ -143,6 +143,21 @@ namespace UnityEngine
             if (pendingScene != null) { string s = pendingScene; pendingScene = null; LoadScene(s); }
         }
 
+        /// <summary>One line of the host's input, "[N] token ...": keys and buttons pressed (a key in lower case) and axes
+        /// ("Horizontal=1") held for N frames (default 1); a bare number is N frames with no input. Stops at Application.Quit.</summary>
+        public static void Frames(string line)
+        {
+            List<string> tokens = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).ToList();
+            int repeat = 1;
+            if (tokens.Count > 0 && int.TryParse(tokens[0], out int n)) { repeat = n; tokens.RemoveAt(0); }
+            var axes = tokens.Where(t => t.Contains('=')).ToDictionary(t => t.Split('=')[0], t => float.Parse(t.Split('=')[1], System.Globalization.CultureInfo.InvariantCulture));
+            for (int i = 0; i < repeat && !QuitRequested; i++)
+            {
+                Input.SetFrame(tokens.Where(t => !t.Contains('=')), axes);
+                Frame();
+            }
+        }
+
         internal static void AddInvoke(MonoBehaviour mb, string method, float delay) => invokes.Add((mb, method, Time.time + delay));
         internal static void CancelInvokes(MonoBehaviour mb) => invokes.RemoveAll(i => ReferenceEquals(i.mb, mb));
         internal static void ScheduleDestroy(Object o, float delay) => destroys.Add((o, Time.time + delay));
