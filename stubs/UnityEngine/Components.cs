@@ -24,7 +24,6 @@ namespace UnityEngine
     {
         public byte[] Bytes = new byte[0];
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 
         /// <summary>Keeps the bytes and reads the size from the PNG header.</summary>
         public bool LoadImage(byte[] data)
@@ -72,10 +71,6 @@ namespace UnityEngine
         }
     }
 
-    public enum TextureFormat { RGBA32, ARGB32, RGB24, DXT5 }
-
-    public class RenderTexture : Texture { }
-
     public class Material : Object
     {
         public Color color = Color.white;
@@ -117,8 +112,6 @@ namespace UnityEngine
         public void SetBlendShapeWeight(int index, float value) => BlendShapeWeights[index] = value;
     }
 
-    public class MeshFilter : Component { public Mesh mesh; public Mesh sharedMesh; }
-
     public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
 
     public class Camera : Behaviour
@@ -131,8 +124,6 @@ namespace UnityEngine
         public float farClipPlane = 1000f;
         public float nearClipPlane = 0.3f;
         public float depth;
-        public float fieldOfView = 60f;
-        public int cullingMask = -1;
     }
 
     public enum LightType { Spot, Directional, Point, Area }
@@ -162,8 +153,6 @@ namespace UnityEngine
         public float time;
         public float minDistance = 1f;
         public float maxDistance = 500f;
-        public float spatialBlend;
-        public bool mute;
         public AudioRolloffMode rolloffMode;
         private float startedAt = -1;
 
@@ -171,7 +160,6 @@ namespace UnityEngine
         public bool isPlaying => startedAt >= 0 && clip != null && (loop || Time.time - startedAt < clip.length / Math.Max(pitch, 0.01f));
         public void Play() { startedAt = Time.time; time = 0; }
         public void Stop() => startedAt = -1;
-        public void Pause() => startedAt = -1;
 
         public static readonly List<(AudioClip clip, Vector3 point)> PlayedAtPoint = new List<(AudioClip, Vector3)>();
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
@@ -212,12 +200,10 @@ namespace UnityEngine
         internal List<AnimationState> states = new List<AnimationState>();
         public AnimationClip clip;
         public WrapMode wrapMode;
-        public bool playAutomatically = true;
 
         public AnimationState this[string name] => states.FirstOrDefault(s => s.name == name);
         public IEnumerator GetEnumerator() => states.ToArray().GetEnumerator();
         public int GetClipCount() => states.Count;
-        public AnimationClip GetClip(string name) => this[name]?.clip;
         public bool isPlaying => states.Any(s => s.enabled);
 
         public void AddClip(AnimationClip clip, string newName)
@@ -240,8 +226,6 @@ namespace UnityEngine
         }
         public void CrossFade(string name) => Play(name);
         public void CrossFade(string name, float fadeLength) => Play(name);
-        public void Blend(string name) => Blend(name, 1f);
-        public void Blend(string name, float weight) { AnimationState s = this[name]; if (s != null) { s.enabled = true; s.weight = weight; } }
         public void Stop() { foreach (AnimationState s in states) { s.enabled = false; s.weight = 0; } }
         public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.enabled = false; s.weight = 0; } }
         public bool IsPlaying(string name) => this[name]?.enabled ?? false;
@@ -257,15 +241,11 @@ namespace UnityEngine
         public bool useGravity = true;
         public bool isKinematic;
         public float mass = 1f;
-        public float drag;
-        public Vector3 velocity;
-        public bool detectCollisions = true;
     }
 
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
         /// <summary>Half-size of the collider's box around the object's position, in world units.</summary>
         public Vector3 extents = new Vector3(0.5f, 1f, 0.5f);
         public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
@@ -273,7 +253,6 @@ namespace UnityEngine
     }
 
     public class BoxCollider : Collider { }
-    public class CapsuleCollider : Collider { }
 
     public class CharacterController : Collider
     {

@@ -159,7 +159,6 @@ namespace UnityEngine
         }
 
         internal static void AddInvoke(MonoBehaviour mb, string method, float delay) => invokes.Add((mb, method, Time.time + delay));
-        internal static void CancelInvokes(MonoBehaviour mb) => invokes.RemoveAll(i => ReferenceEquals(i.mb, mb));
         internal static void ScheduleDestroy(Object o, float delay) => destroys.Add((o, Time.time + delay));
 
         internal static void DestroyNow(Object o)

@@ -15,7 +15,6 @@ namespace UnityEngine
 
         public virtual string name { get => objectName; set => objectName = value; }
 
-        public int GetInstanceID() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 
         public override string ToString() => name + " (" + GetType().Name + ")";
 
@@ -28,11 +27,10 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => o != null;
         public override bool Equals(object o) => o is Object u ? this == u : o == null && this == null;
-        public override int GetHashCode() => GetInstanceID();
+        public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 
         public static void Destroy(Object obj) => Destroy(obj, 0f);
         public static void Destroy(Object obj, float t) { if (obj != null) Engine.ScheduleDestroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { if (obj != null) Engine.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object obj)
         {
             GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
@@ -76,10 +74,6 @@ namespace UnityEngine
             AddComponentInternal(new Transform());
             if (addToScene) Engine.Register(this);
         }
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
 
         public Transform transform => (Transform)components[0];
         public GameObject gameObject => this;
@@ -92,8 +86,6 @@ namespace UnityEngine
             activeSelfValue = value;
             if (activeInHierarchy) Engine.WakeTree(this);
         }
-
-        public bool CompareTag(string t) => tag == t;
 
         internal Component AddComponentInternal(Component c)
         {
@@ -129,16 +121,12 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : class => components.OfType<T>().FirstOrDefault();
         public Component GetComponent(Type t) => components.FirstOrDefault(t.IsInstanceOfType);
-        public Component GetComponent(string typeName) => components.FirstOrDefault(c => c.GetType().Name == typeName);
         public T[] GetComponents<T>() where T : class => components.OfType<T>().ToArray();
-        public Component[] GetComponents(Type t) => components.Where(t.IsInstanceOfType).ToArray();
         public T GetComponentInChildren<T>() where T : class => GetComponentsInChildren<T>(false).FirstOrDefault();
         public T GetComponentInChildren<T>(bool includeInactive) where T : class => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         public T[] GetComponentsInChildren<T>() where T : class => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class =>
             Engine.Tree(this, includeInactive).SelectMany(g => g.components).OfType<T>().ToArray();
-        public Component[] GetComponentsInChildren(Type t, bool includeInactive) =>
-            Engine.Tree(this, includeInactive).SelectMany(g => g.components).Where(t.IsInstanceOfType).ToArray();
         public T GetComponentInParent<T>() where T : class => GetComponentsInParent<T>(false).FirstOrDefault();
         public T[] GetComponentsInParent<T>() where T : class => GetComponentsInParent<T>(false);
         public T[] GetComponentsInParent<T>(bool includeInactive) where T : class
@@ -150,8 +138,6 @@ namespace UnityEngine
         }
 
         public static GameObject Find(string path) => Engine.Find(path);
-        public static GameObject FindWithTag(string tag) => Engine.Objects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.Objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
     }
 
     public class Component : Object
@@ -163,7 +149,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
         public Component GetComponent(Type t) => gameObject.GetComponent(t);
-        public Component GetComponent(string typeName) => gameObject.GetComponent(typeName);
         public T[] GetComponents<T>() where T : class => gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>() where T : class => gameObject.GetComponentInChildren<T>();
         public T GetComponentInChildren<T>(bool includeInactive) where T : class => gameObject.GetComponentInChildren<T>(includeInactive);
@@ -172,7 +157,6 @@ namespace UnityEngine
         public T GetComponentInParent<T>() where T : class => gameObject.GetComponentInParent<T>();
         public T[] GetComponentsInParent<T>() where T : class => gameObject.GetComponentsInParent<T>();
         public T[] GetComponentsInParent<T>(bool includeInactive) where T : class => gameObject.GetComponentsInParent<T>(includeInactive);
-        public bool CompareTag(string t) => gameObject.tag == t;
 
         /// <summary>Called on a copy made by Instantiate, after its fields point at the copies.</summary>
         internal virtual void OnCloned() { }
@@ -194,14 +178,10 @@ namespace UnityEngine
                 if (value && !was && awoken && gameObject.activeInHierarchy) Engine.Send(this, "OnEnable");
             }
         }
-        public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
     {
         public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time);
-        public void CancelInvoke() => Engine.CancelInvokes(this);
     }
-
-    public enum HideFlags { None = 0 }
 }

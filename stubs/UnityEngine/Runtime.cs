@@ -39,12 +39,8 @@ namespace UnityEngine
 
         public static bool GetKeyDown(string key) => pressed.Contains(key.ToLowerInvariant());
         public static bool GetKeyUp(string key) => GetKeyDown(key);
-        public static bool GetKey(string key) => GetKeyDown(key);
-        public static bool GetKeyDown(KeyCode key) => GetKeyDown(Name(key));
         public static bool GetKeyUp(KeyCode key) => GetKeyDown(Name(key));
-        public static bool GetKey(KeyCode key) => GetKeyDown(Name(key));
         public static bool GetButtonDown(string button) => pressed.Contains(button);
-        public static bool GetButtonUp(string button) => pressed.Contains(button);
         public static bool GetButton(string button) => pressed.Contains(button);
         public static float GetAxis(string axis) => axes.TryGetValue(axis, out float v) ? v : 0f;
     }
@@ -70,7 +66,6 @@ namespace UnityEngine
         public static int GetInt(string key, int d) => values.TryGetValue(key, out object v) && v is int i ? i : d;
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string d) => values.TryGetValue(key, out object v) && v is string s ? s : d;
-        public static bool HasKey(string key) => values.ContainsKey(key);
         public static void DeleteAll() => values.Clear();
     }
 
@@ -78,15 +73,13 @@ namespace UnityEngine
     {
         public static int width = 1280;
         public static int height = 720;
-        public static bool fullScreen;
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+        public static void SetResolution(int w, int h, bool full) { width = w; height = h; }
     }
 
     public static class Debug
     {
         public static readonly List<string> Logged = new List<string>();
         public static void Log(object message) { Logged.Add(message?.ToString()); Console.Error.WriteLine(message); }
-        public static void LogError(object message) => Log(message);
         public static void LogException(Exception e) => Log(e);
     }
 
@@ -131,7 +124,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name;
-        public int buildIndex => Engine.BuildOrder.IndexOf(name);
     }
 
     public enum LoadSceneMode { Single, Additive }
