@@ -855,15 +855,17 @@ public class kg_CutsceneModule : MonoBehaviour {
 
                         case "AttachSkinnedMeshTo":
                             Transform[] TransformArray = GameObject.Find (Commands[1]).GetComponentsInChildren<Transform>(true);
+                            Transform[] TargetArray = GameObject.Find (Commands[2]).GetComponentsInChildren<Transform>(true);
                             for (int i = 0; i < TransformArray.Length; i++) {
                                 Transform Xtransform = TransformArray[i];
                                 try {
-                                    foreach (Transform TransformForeach in GameObject.Find (Commands[2]).GetComponentsInChildren<Transform>(true)) {
+                                    foreach (Transform TransformForeach in TargetArray) {
                                         try {
                                             if (Xtransform.name == TransformForeach.name) {
                                                 Xtransform.SetParent (TransformForeach, false);
                                                 Xtransform.localEulerAngles = Vector3.zero;
                                                 Xtransform.localPosition = Vector3.zero;
+                                                break;
                                             }
                                         } catch { }
                                     }
@@ -873,15 +875,17 @@ public class kg_CutsceneModule : MonoBehaviour {
 
                         case "AttachSkinnedMesh":
                             Transform[] TransformArray2 = GameObject.Find (Commands[1]).GetComponentsInChildren<Transform>(true);
+                            Transform[] TargetArray2 = UnityEngine.Object.FindObjectOfType<YandereScript> ().GetComponentsInChildren<Transform>(true);
                             for (int i = 0; i < TransformArray2.Length; i++) {
                                 Transform Xtransform = TransformArray2[i];
                                 try {
-                                    foreach (Transform TransformForeach in UnityEngine.Object.FindObjectOfType<YandereScript> ().GetComponentsInChildren<Transform>(true)) {
+                                    foreach (Transform TransformForeach in TargetArray2) {
                                         try {
                                             if (Xtransform.name == TransformForeach.name) {
                                                 Xtransform.SetParent (TransformForeach, false);
                                                 Xtransform.localEulerAngles = Vector3.zero;
                                                 Xtransform.localPosition = Vector3.zero;
+                                                break;
                                             }
                                         } catch { }
                                     }
@@ -891,16 +895,18 @@ public class kg_CutsceneModule : MonoBehaviour {
 
                         case "AttachSkinnedMeshWithPrefix":
                             Transform[] TransformArray3 = GameObject.Find (Commands[1]).GetComponentsInChildren<Transform>(true);
+                            Transform[] TargetArray3 = UnityEngine.Object.FindObjectOfType<YandereScript> ().GetComponentsInChildren<Transform>(true);
                             for (int i = 0; i < TransformArray3.Length; i++) {
                                 Transform Xtransform = TransformArray3[i];
                                 try {
-                                    foreach (Transform TransformForeach in UnityEngine.Object.FindObjectOfType<YandereScript> ().GetComponentsInChildren<Transform>(true)) {
+                                    foreach (Transform TransformForeach in TargetArray3) {
                                         try {
                                             if (Xtransform.name == TransformForeach.name) {
                                                 Xtransform.SetParent (TransformForeach, false);
                                                 Xtransform.name = Commands[2] + Xtransform.name;
                                                 Xtransform.localEulerAngles = Vector3.zero;
                                                 Xtransform.localPosition = Vector3.zero;
+                                                break;
                                             }
                                         } catch { }
                                     }
@@ -2682,8 +2688,8 @@ public class kg_CutsceneModule : MonoBehaviour {
                                     Cosmetic.CustomHair = false;
                                 }
                                 Cosmetic.FaceTextures[Cosmetic.SkinColor] = faceTex;
-                                Cosmetic.MyRenderer.materials[Cosmetic.FaceID].mainTexture = Cosmetic.FaceTexture;
                                 Cosmetic.FaceTexture = faceTex;
+                                Cosmetic.MyRenderer.materials[Cosmetic.FaceID].mainTexture = Cosmetic.FaceTexture;
                                 Cosmetic.DefaultFaceTexture = faceTex;
                                 Cosmetic.LeftEyeRenderer.material.mainTexture = faceTex;
                                 Cosmetic.RightEyeRenderer.material.mainTexture = faceTex;
@@ -2908,7 +2914,7 @@ public class kg_CutsceneModule : MonoBehaviour {
                             break;
 
                         case "StudentAnimation.Weight":
-                            GameObject.Find (Commands[1]).GetComponent<StudentScript>().CharacterAnimation[Commands[2]].weight = ReadInt (Commands[3]);
+                            GameObject.Find (Commands[1]).GetComponent<StudentScript>().CharacterAnimation[Commands[2]].weight = ReadFloat (Commands[3]);
                             break;
 
                         case "CharacterSetSprayAnimation":

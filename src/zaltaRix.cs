@@ -19,10 +19,13 @@ public class zaltaRix : MonoBehaviour
     /// </summary>
     private bool Added;
     /// <summary>
-    /// Makes the HomeScene cutscene and the per-level cutscene start only once until Added and
-    /// Added2 are both reset.
+    /// Makes the HomeScene cutscene start only once until Added and Added2 are both reset.
     /// </summary>
     private bool Added2;
+    /// <summary>
+    /// Makes the per-level cutscene start only once until it is reset with Added and Added2.
+    /// </summary>
+    private bool Added3;
 
     public PoseModeScript PoseModeThing; // The 'phone' edition
 
@@ -192,7 +195,10 @@ public class zaltaRix : MonoBehaviour
             Labels = Turtle.PrayWindow.GetComponentsInChildren<UILabel>(true);
             Yan = FindObjectOfType<YandereScript>();
 
-            Turtle.Yandere.gameObject.AddComponent<kg_HighLightBugScript>().PoseMode = this;
+            if (Turtle.Yandere.GetComponent<kg_HighLightBugScript>() == null)
+            {
+                Turtle.Yandere.gameObject.AddComponent<kg_HighLightBugScript>().PoseMode = this;
+            }
 
             Subtitle2 = FindObjectOfType<ArmDetectorScript>().DemonSubtitle;
             Subtitle = GameObject.Find("EventSubtitle").GetComponent<UILabel>();
@@ -394,7 +400,7 @@ public class zaltaRix : MonoBehaviour
     /// </summary>
     public void Start()
     {
-        Added = Added2 = false;
+        Added = Added2 = Added3 = false;
 
         try
         {
@@ -540,9 +546,9 @@ public class zaltaRix : MonoBehaviour
             }
 
             // Runs once while Added is false and the level has a matching cutscene file.
-            if (!Added2 && File.Exists(Application.streamingAssetsPath + "/PoseMode/Cutscenes/ModScript/" + Application.loadedLevelName + ".txt"))
+            if (!Added3 && File.Exists(Application.streamingAssetsPath + "/PoseMode/Cutscenes/ModScript/" + Application.loadedLevelName + ".txt"))
             {
-                Added2 = true;
+                Added3 = true;
                 try
                 {
                     StartCutscene("/ModScript/" + Application.loadedLevelName, true);
@@ -569,7 +575,7 @@ public class zaltaRix : MonoBehaviour
 
             if (LevelRestarted)
             {
-                Added = Added2 = false;
+                Added = Added2 = Added3 = false;
             }
             else
             {
@@ -939,14 +945,18 @@ public class zaltaRix : MonoBehaviour
                                     }
                                     else if (Selected == 3)
                                     {
+                                        int PageStart = Accessory;
                                         Accessory++;
                                         SetAccessory();
+                                        Accessory = PageStart;
                                         return;
                                     }
                                     else if (Selected == 4)
                                     {
+                                        int PageStart = Accessory;
                                         Accessory += 2;
                                         SetAccessory();
+                                        Accessory = PageStart;
                                         return;
                                     }
                                     else if (Selected == 5)
@@ -1175,6 +1185,8 @@ public class zaltaRix : MonoBehaviour
                                         PoseFile++;
                                         if (PoseFile >= PoseFiles - 3)
                                             PoseFile = PoseFiles - 3;
+                                        if (PoseFile < 0)
+                                            PoseFile = 0;
                                     }
                                 }
                                 // Add Special
@@ -1362,6 +1374,8 @@ public class zaltaRix : MonoBehaviour
                                         PoseFile++;
                                         if (PoseFile >= PoseFiles - 3)
                                             PoseFile = PoseFiles - 3;
+                                        if (PoseFile < 0)
+                                            PoseFile = 0;
                                     }
                                 }
                                 // Change Textures
@@ -1491,6 +1505,8 @@ public class zaltaRix : MonoBehaviour
                                         PoseFile++;
                                         if (PoseFile >= PoseFiles - 4)
                                             PoseFile = PoseFiles - 4;
+                                        if (PoseFile < 0)
+                                            PoseFile = 0;
                                     }
                                 }
                                 // Screens
@@ -2214,6 +2230,7 @@ public class zaltaRix : MonoBehaviour
             {
                 Labels[0].text = "Stop";
                 Labels[1].text = "UP";
+                Labels[2].text = Labels[3].text = Labels[4].text = "";
                 x = 0;
                 foreach (AnimationState state in EditCharacter.CharacterAnimation)
                 {
@@ -2900,8 +2917,7 @@ public class zaltaRix : MonoBehaviour
     }
 
     /// <summary>
-    /// Toggles the accessory at Accessory, using the Accessories order. Case 4 derives the
-    /// chopsticks state from the phone.
+    /// Toggles the accessory at Accessory, using the Accessories order.
     /// </summary>
     public void SetAccessory()
     {
@@ -2921,7 +2937,7 @@ public class zaltaRix : MonoBehaviour
                 break;
             // Chopsticks
             case 4:
-                EditCharacter.Chopsticks[0].active = EditCharacter.Chopsticks[1].active = !EditCharacter.SmartPhone.active;
+                EditCharacter.Chopsticks[0].active = EditCharacter.Chopsticks[1].active = !EditCharacter.Chopsticks[0].active;
                 break;
             case 5:
                 EditCharacter.SmartPhone.active = !EditCharacter.SmartPhone.active;

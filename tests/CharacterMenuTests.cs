@@ -51,6 +51,10 @@ public class CharacterMenuTests
         host.Choose(5, 4);
         Assert.True(student.SmartPhone.activeSelf);
         Assert.Equal("Phone", host.Rows[3]);
+        host.Choose(3);
+        Assert.True(student.Bento.activeSelf);
+        host.Choose(5, 4, 4);
+        Assert.True(student.Chopsticks[0].activeSelf);
         host.Choose(8);
 
         Color color = student.Cosmetic.HairRenderer.material.color;
@@ -89,6 +93,8 @@ public class CharacterMenuTests
         Assert.True(student.CharacterAnimation.IsPlaying("f02_run_00"));
         host.Choose(1);
         Assert.False(student.CharacterAnimation.isPlaying);
+        host.Choose(2, 2, 2);
+        Assert.Equal(new[] { "f02_wave_00", "f02_laugh_00", "" }, host.Rows[2..5]);
         host.Choose(8);
 
         host.Choose(4, 2);
@@ -123,6 +129,8 @@ public class CharacterMenuTests
 
         hips.localPosition = Vector3.zero;
         host.Choose(2);
+        Assert.Equal("Pose_0", host.Rows[1]);
+        host.Choose(5);
         Assert.Equal("Pose_0", host.Rows[1]);
         host.Choose(2);
         Assert.Equal(new Vector3(1, 2, 3), hips.localPosition);

@@ -126,6 +126,7 @@ public class CutsceneCommandTests
     {
         Host host = Host.Script("OpenTexture:tex.png", "OpenTexture2:tex.png", "Texture:0:Student_1", "SubTextures2:0:Hair_1",
             "RefTexture:1:Student_3:tex.png", "MergeTex", "StudTex:Student_4:2", "SetStudentFaceTexture:Student_5:tex.png",
+            "SetStudentFaceTexture:Student_2:tex.png", "SetStudentFaceTexture:Teacher_90:tex.png", "SetStudentBodyTexture:Teacher_90:tex.png",
             "RendererColor:Hair_1:1:0:0", "SkinnedMeshColor:Student_2Body:0:0:1", "ChangeMaterialShader.ThroughFind:Hair_1:0:Toon",
             "ChangeShaderFloat.ThroughFind:Hair_1:0:_Gloss:0.5", "StudentBlush:Student_1:0.7", "AllLabelsColor:0:1:0",
             "RenderAmbientLight:0.1:0.2:0.3:1", "Outlines.Add:Kitten", "Outlines.Color:Kitten:1:0:0", "NullTexture2:1:Student_1");
@@ -139,6 +140,10 @@ public class CutsceneCommandTests
         Assert.Equal(8, Host.Student(3).MyRenderer.materials[1].mainTexture.width);
         Assert.Same(Host.Student(4).Cosmetic.UniformTexture, Host.Student(4).MyRenderer.materials[2].mainTexture);
         Assert.Equal(8, Host.Student(5).Cosmetic.FaceTexture.width);
+        Assert.Equal(8, Host.Student(2).MyRenderer.materials[Host.Student(2).Cosmetic.FaceID].mainTexture.width);
+        Renderer teacher = Host.Find("Teacher_90").GetComponent<StudentScript>().MyRenderer;
+        Assert.Equal(8, teacher.materials[1].mainTexture.width);
+        Assert.Equal(8, teacher.materials[0].mainTexture.width);
         Assert.Equal(new Color(0, 0, 1), Host.Student(2).MyRenderer.materials[0].color);
         Assert.Equal(0.7f, Host.Student(1).MyRenderer.materials[2].GetFloat("_BlendAmount"));
         Assert.Equal(new Color(0, 1, 0), Host.Find("EventSubtitle").GetComponent<UILabel>().color);
@@ -151,9 +156,9 @@ public class CutsceneCommandTests
     {
         Host host = new Host().Do("2");
         host.Write("PoseMode/bundle.txt", "GameObject hat MeshRenderer", "GameObject dancer Animation=dance1,dance2",
-            " Armature", "  Hips", "   Spine", " DancerBody SkinnedMeshRenderer", "AnimationClip wave 2", "PostProcessingProfile dark");
+            " Armature", "  Hips", "   Spine", "    Pouch", " DancerBody SkinnedMeshRenderer", "AnimationClip wave 2", "PostProcessingProfile dark");
         host.Play("bundles", "OneFrame:true", "AssetBundle.CreateFromFile:PoseMode/bundle.txt", "AssetBundle.LoadAsync:hat",
-            "NewAsset2:Hat1:1:2:3:0:90:0", "AssetBundle.LoadAsync:dancer", "NewAsset:Dancer1", "SkinMeshChange", "AssetBundle.Unload",
+            "NewAsset2:Hat1:1:2:3:0:90:0", "AssetBundle.LoadAsync:dancer", "NewAsset:Dancer1", "NewAsset:Dancer2", "AttachSkinnedMeshWithPrefix:Dancer2:S_", "SkinMeshChange", "AssetBundle.Unload",
             "CharacterAddAnimations:PoseMode/bundle.txt:Student_1", "PostProcessing.Profile:PoseMode/bundle.txt:dark",
             "ModelAttacher:Dancer1:Student_2", "HairToYan2:fHair_3:yanhair", "DoStudHair2:Student_2:Hair_3",
             "DeliYanHair:FemaleDelinquentHair1", "DoStudAccessory:Student_1:0:true", "ListHairs", "end").Do("1");
@@ -162,6 +167,7 @@ public class CutsceneCommandTests
         Assert.True(Host.Student(1).CharacterAnimation["wave"].wrapMode == WrapMode.Loop);
         Assert.Equal("dark", Object.FindObjectOfType<PostProcessingBehaviour>().profile.name);
         Assert.Contains(host.Mod.FindBone(Host.Student(2).gameObject, "Hips").Cast<Transform>(), bone => bone.name == "Hips");
+        Assert.Equal("Pouch", Host.Find("S_Spine").transform.GetChild(0).name);
         Assert.Same(host.Mod.Yan.Head, Host.Find("yanhair").transform.parent);
         Assert.Same(Host.Student(2).Head, host.Mod.Yan.Hairstyles[3].transform.parent);
         Assert.Same(host.Mod.Yan.Head, Host.Find("FemaleDelinquentHair1").transform.parent);

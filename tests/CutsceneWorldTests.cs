@@ -19,7 +19,7 @@ public class CutsceneWorldTests
             "ChangeDestinationName:Student_4:0:Roof", "RefPathfinding:Student_5:Kitten", "RefPathfindingSpeed:Student_5:4",
             "Pathfinding.Enabled:Student_5:true", "PromptLabelText:Student_1/Prompt:0:Talk", "DecReputation:Student_1:5",
             "SetStudentName:4:Renamed", "SpawnStudent:33:New Girl", "KillCharacter:Student_6", "WitnessMurder:Student_7:true",
-            "InvokeStudentMethod:Student_3:GetDestinations");
+            "InvokeStudentMethod:Student_3:GetDestinations", "StudentAnimation.Weight:Student_1:f02_walk_00:0.5", "StopSpying:Spy", "ChangeShoes2:Student_7");
         Assert.True(Host.Student(1).Stop);
         Assert.False(Host.Student(1).Pathfinding.canMove);
         Assert.Equal("JudoGi", Host.Student(2).MyRenderer.sharedMesh.name);
@@ -46,6 +46,9 @@ public class CutsceneWorldTests
         Assert.Equal(StudentWitnessType.Corpse, Host.Student(7).Witnessed);
         Assert.True(Host.Student(7).WitnessCamera.MyCamera.enabled);
         Assert.NotEqual("", Host.Student(7).Subtitle.Label.text);
+        Assert.Equal(0.5f, Host.Student(1).CharacterAnimation["f02_walk_00"].weight);
+        Assert.True(Host.Find("Spy").GetComponent<SpyScript>().Ended);
+        Assert.True(Host.Student(7).ShoeRemoval.ShoesOn);
         host.Do("1");
         Assert.Same(Host.Student(3).Destinations[0], Host.Student(3).CurrentDestination);
         host.Do("20");

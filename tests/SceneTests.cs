@@ -45,10 +45,11 @@ public class SceneTests
     [Fact]
     public void B4_LevelScriptPlaysOnce()
     {
-        Host host = new Host("LoadingScene");
-        host.Write("PoseMode/Cutscenes/ModScript/LoadingScene.txt", "DecAtmosphere:1");
+        Host host = new Host("HomeScene");
+        host.Write("PoseMode/Cutscenes/ModScript/home.txt", "DecAtmosphere:1");
+        host.Write("PoseMode/Cutscenes/ModScript/HomeScene.txt", "DecAtmosphere:2");
         host.Do("10");
-        Assert.Equal(-1f, PlayerPrefs.GetFloat("SchoolAtmosphere"));
+        Assert.Equal(-3f, PlayerPrefs.GetFloat("SchoolAtmosphere"));
     }
 
     [Fact]
@@ -63,5 +64,7 @@ public class SceneTests
         Assert.False(host.Mod.Turtle.Show);
         Assert.False(host.Mod.LevelRestarted);
         Assert.Equal(-2f, PlayerPrefs.GetFloat("SchoolAtmosphere"));
+        host.Do("x", "down");
+        Assert.Equal(1, host.Mod.Selected);
     }
 }

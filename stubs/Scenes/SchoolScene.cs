@@ -176,6 +176,8 @@ public static class SchoolScene
         manager.JSON.Students[90].Name = "Kaori Endo";
         manager.Teachers = new[] { Student(manager, 90, false, "Teacher_90", true).GetComponent<StudentScript>() };
         manager.Teachers[0].Teacher = manager.Teachers[0].Cosmetic.Teacher = true;
+        manager.Teachers[0].Cosmetic.Club = ClubType.Teacher;
+        manager.Students[7].Indoors = false;
 
         // The PrayWindow the pose menu draws in
         PrayScript pray = Add<PrayScript>("AquariumMesh", null, 5, 0, 5);
@@ -236,6 +238,7 @@ public static class SchoolScene
         Add<BentoScript>("OsanaBento", osana.transform).Prompt = Add<PromptScript>("BentoPrompt", osana.transform);
         osana.GetComponentInChildren<BentoScript>().enabled = false;
         Obj("Happy", null, 0, 0, 30);
+        Add<SpyScript>("Spy", null, 0, 0, 35);
         DemonPortalScript portal = Add<DemonPortalScript>("DemonPortal");
         portal.HUD = Obj("HUD", portal.transform);
         RooftopScript rooftop = Add<RooftopScript>("Rooftop", null, 0, 12, 0);
