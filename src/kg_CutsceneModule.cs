@@ -92,7 +92,7 @@ public class kg_CutsceneModule : MonoBehaviour {
     void Update () {
         if (CutsceneStarted) {
             // Without OneFrame, one line runs per frame. With OneFrame true, lines keep running in
-            // the same frame until a waiting command clears the flag or returns.
+            // the same frame until a waiting command clears the flag or returns, or the script ends.
             do {
                 // Each line of the script is split on ':', so no argument can itself contain a
                 // colon; the command name is always field 0 and its arguments follow in order.
@@ -1788,15 +1788,15 @@ public class kg_CutsceneModule : MonoBehaviour {
                         case "PostProcessing.Profile":
                             AssetBundle profileBundle = AssetBundle.LoadFromFile (PathIn (Application.streamingAssetsPath, Commands[1]));
                             PostProcessingProfile profile = profileBundle.LoadAsset<PostProcessingProfile>(Commands[2]);
+                            profileBundle.Unload (false);
                             UnityEngine.Object.FindObjectOfType<PostProcessingBehaviour>().profile = profile;
                             break;
 
                         // This searches from the top for "label:NAME" or "lbl:NAME". It returns
                         // without the usual increment, so execution goes on at the label line
                         // itself, which falls through the default case as a no-op. If no label
-                        // matches, CurrentCommand ends equal to the line count, and the script
-                        // stops on the next frame when the index goes out of range inside the
-                        // catch-less indexing.
+                        // matches, CurrentCommand ends equal to the line count and the script
+                        // ends, the same way "end" does.
                         case "jmp":
                             CurrentCommand = 0;
                             string[] lines = FileLines;
@@ -1806,6 +1806,10 @@ public class kg_CutsceneModule : MonoBehaviour {
                                     break;
                                 }
                                 CurrentCommand++;
+                            }
+                            if (CurrentCommand >= FileLines.Length) {
+                                CutsceneStarted = false;
+                                base.enabled = false;
                             }
                             return;
 
@@ -2401,20 +2405,26 @@ public class kg_CutsceneModule : MonoBehaviour {
                         case "SmoothRotation3":
                             // This is a per-frame Lerp of the Euler angles, so it eases toward the
                             // target and does not reach it in a set time. The return holds the
-                            // script on this line until the angles equal the target. Angles near 0
-                            // and 360 can blend the long way round.
+                            // script on this line until the angles equal the target, or until a
+                            // step no longer brings them closer, which float precision causes near
+                            // large angles; while time is paused it holds. Angles near 0 and 360
+                            // can blend the long way round.
+                            float rotationDistance = Vector3.Distance (GameObject.Find (Commands[1]).transform.eulerAngles, new Vector3 (ReadFloat (Commands[2]), ReadFloat (Commands[3]), ReadFloat (Commands[4])));
                             GameObject.Find (Commands[1]).transform.eulerAngles = Vector3.Lerp (GameObject.Find (Commands[1]).transform.eulerAngles, new Vector3 (ReadFloat (Commands[2]), ReadFloat (Commands[3]), ReadFloat (Commands[4])), Time.deltaTime * ReadFloat (Commands[5]));
-                            if (GameObject.Find (Commands[1]).transform.eulerAngles != new Vector3 (ReadFloat (Commands[2]), ReadFloat (Commands[3]), ReadFloat (Commands[4]))) {
+                            if (GameObject.Find (Commands[1]).transform.eulerAngles != new Vector3 (ReadFloat (Commands[2]), ReadFloat (Commands[3]), ReadFloat (Commands[4])) && (Vector3.Distance (GameObject.Find (Commands[1]).transform.eulerAngles, new Vector3 (ReadFloat (Commands[2]), ReadFloat (Commands[3]), ReadFloat (Commands[4]))) < rotationDistance || Time.deltaTime == 0)) {
                                 return;
                             }
                             break;
 
                         case "SmoothPosition":
                             // This is one Lerp step per frame, and the script stays on the line
-                            // until the target is reached. With deltaTime 0.02 and a speed of 5,
-                            // each step covers a tenth of the remaining distance.
+                            // until the target is reached, or until a step no longer brings it
+                            // closer, which float precision causes far from the origin; while time
+                            // is paused it holds. With deltaTime 0.02 and a speed of 5, each step
+                            // covers a tenth of the remaining distance.
+                            float positionDistance = Vector3.Distance (GameObject.Find (Commands[1]).transform.position, new Vector3 (ReadFloat (Commands[2]), ReadFloat (Commands[3]), ReadFloat (Commands[4])));
                             GameObject.Find (Commands[1]).transform.position = Vector3.Lerp (GameObject.Find (Commands[1]).transform.position, new Vector3 (ReadFloat (Commands[2]), ReadFloat (Commands[3]), ReadFloat (Commands[4])), Time.deltaTime * ReadFloat (Commands[5]));
-                            if (GameObject.Find (Commands[1]).transform.position != new Vector3 (ReadFloat (Commands[2]), ReadFloat (Commands[3]), ReadFloat (Commands[4]))) {
+                            if (GameObject.Find (Commands[1]).transform.position != new Vector3 (ReadFloat (Commands[2]), ReadFloat (Commands[3]), ReadFloat (Commands[4])) && (Vector3.Distance (GameObject.Find (Commands[1]).transform.position, new Vector3 (ReadFloat (Commands[2]), ReadFloat (Commands[3]), ReadFloat (Commands[4]))) < positionDistance || Time.deltaTime == 0)) {
                                 return;
                             }
                             break;
@@ -2614,7 +2624,10 @@ public class kg_CutsceneModule : MonoBehaviour {
                             Transform attachTarget = GameObject.Find (Commands[2]).transform;
 
                             foreach (Transform childm in attachSource) {
-                                foreach (Transform childs in attachTarget) {
+                                // Walks the target's children from the end, so moving one away
+                                // does not shift the ones still to come.
+                                for (int i = attachTarget.childCount - 1; i >= 0; i--) {
+                                    Transform childs = attachTarget.GetChild (i);
                                     if (childm.name == childs.name) {
                                         childs.parent = childm;
                                     }
@@ -3063,7 +3076,7 @@ public class kg_CutsceneModule : MonoBehaviour {
                     CutsceneStarted = false;
                     base.enabled = false;
                 }
-            } while (OneFrame);
+            } while (OneFrame && CutsceneStarted);
         }
     }
 }

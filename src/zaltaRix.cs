@@ -751,7 +751,10 @@ public class zaltaRix : MonoBehaviour
                                     }
                                     // Cutscenes
                                     else if (Selected == 4)
+                                    {
                                         Menu = 30;
+                                        PoseFile = 0;
+                                    }
                                     // Player's Weather
                                     else if (Selected == 5)
                                         Menu = 27;
@@ -768,6 +771,7 @@ public class zaltaRix : MonoBehaviour
                                     else if (Selected == 2)
                                     {
                                         Menu = 25;
+                                        PoseFile = 0;
                                     }
                                     // Screens
                                     else if (Selected == 3)
@@ -1077,6 +1081,7 @@ public class zaltaRix : MonoBehaviour
                                     else if (Selected == 2)
                                     {
                                         Menu = 19;
+                                        PoseFile = 0;
                                     }
                                     else
                                         return;
@@ -1196,6 +1201,8 @@ public class zaltaRix : MonoBehaviour
                                     {
                                         ObjectSelected = true;
                                         SelectedSpecial--;
+                                        if (SelectedSpecial < 0)
+                                            SelectedSpecial = 0;
                                     }
                                     else if (Selected == 2)
                                     {
@@ -1218,11 +1225,12 @@ public class zaltaRix : MonoBehaviour
                                     {
                                         ObjectSelected = true;
                                         SelectedSpecial++;
+                                        if (SelectedSpecial > Specials.Length - 3)
+                                            SelectedSpecial = Specials.Length - 3;
                                     }
 
-                                    // The guarded assignment keeps the old object when
-                                    // SelectedSpecial goes out of range. The unguarded one below
-                                    // still throws into the outer catch.
+                                    // UP and DOWN keep SelectedSpecial inside the list, so both
+                                    // assignments below find their slot.
                                     try
                                     {
                                         EditObjectRef[0] = SpecialsRefs[SelectedSpecial];
@@ -1302,9 +1310,9 @@ public class zaltaRix : MonoBehaviour
                                     else if (Selected == 5)
                                     {
                                         EditObject++;
-                                        // Wraps from past the last index back to 0, for example 5
-                                        // transforms means 4 goes to 0.
-                                        if (EditObject > EditObjectRef[1].GetComponentsInParent<Transform>().Length - 1)
+                                        // Wraps from past the last page start back to 0, for
+                                        // example 5 transforms means 3 goes to 0.
+                                        if (EditObject > EditObjectRef[1].GetComponentsInParent<Transform>().Length - 3)
                                             EditObject = 0;
                                     }
                                     EditObjectRef[0] = EditObjectRef[1].GetComponentsInParent<Transform>()[EditObject].gameObject;
@@ -1335,7 +1343,7 @@ public class zaltaRix : MonoBehaviour
                                     else if (Selected == 5)
                                     {
                                         EditObject++;
-                                        if (EditObject > EditObjectRef[1].GetComponentsInChildren<Transform>(true).Length - 1)
+                                        if (EditObject > EditObjectRef[1].GetComponentsInChildren<Transform>(true).Length - 3)
                                             EditObject = 0;
                                     }
                                     EditObjectRef[0] = EditObjectRef[1].GetComponentsInChildren<Transform>(true)[EditObject].gameObject;
@@ -1370,7 +1378,7 @@ public class zaltaRix : MonoBehaviour
                                     // Next Page
                                     else if (Selected == 5)
                                     {
-                                        PoseFiles = Directory.GetFiles(Application.streamingAssetsPath + "/PoseMode/", "*.txt").Length;
+                                        PoseFiles = Directory.GetFiles(Application.streamingAssetsPath + "/PoseMode/", "save_*.txt").Length;
                                         PoseFile++;
                                         if (PoseFile >= PoseFiles - 3)
                                             PoseFile = PoseFiles - 3;
@@ -2409,7 +2417,7 @@ public class zaltaRix : MonoBehaviour
             // Pose: Select a Pose
             else if (Menu == 25)
             {
-                string[] allFiles = Directory.GetFiles(Application.streamingAssetsPath + "/PoseMode/", "*.txt");
+                string[] allFiles = Directory.GetFiles(Application.streamingAssetsPath + "/PoseMode/", "save_*.txt");
 
                 if (PoseFile <= 0)
                     Labels[0].color -= new Color(0, 0, 0, .5f);
@@ -2649,14 +2657,14 @@ public class zaltaRix : MonoBehaviour
             Labels[5].text = LabelNames[5];
             Labels[6].text = LabelNames[6];
 
-            // Uses row 2 as the reference color.
-            Labels[0].color = Labels[2].color;
-            Labels[1].color = Labels[2].color;
-            Labels[2].color = Labels[2].color;
-            Labels[3].color = Labels[2].color;
-            Labels[4].color = Labels[2].color;
-            Labels[5].color = Labels[2].color;
-            Labels[6].color = Labels[2].color;
+            // Uses the Back row, which no page dims, as the reference color.
+            Labels[0].color = Labels[5].color;
+            Labels[1].color = Labels[5].color;
+            Labels[2].color = Labels[5].color;
+            Labels[3].color = Labels[5].color;
+            Labels[4].color = Labels[5].color;
+            Labels[5].color = Labels[5].color;
+            Labels[6].color = Labels[5].color;
 
             Turtle.Yandere.CanMove = true;
             PoseMode = false;

@@ -91,6 +91,11 @@ public class CutsceneCommandTests
         Assert.Equal(new[] { "Kitten", "Collar", "Tail2", "TailTip", "SCP" }, File.ReadAllLines(host.File("childs.txt")));
         Assert.Equal(new[] { "TailTip", "Tail2", "Kitten" }, File.ReadAllLines(host.File("parents.txt")));
         Assert.Equal("Name:Kitten2", File.ReadAllLines(host.File("Kitten2 Infos.txt"))[0]);
+        GameObject holder = new GameObject("Holder");
+        new GameObject("Collar").transform.parent = holder.transform;
+        new GameObject("Collar").transform.parent = holder.transform;
+        host.Play("attach", "Attach5:Kitten:Holder").Do("1");
+        Assert.Equal(0, holder.transform.childCount);
         Assert.Contains("headmasterIdle", File.ReadAllLines(host.File("Headmaster Animations.txt")));
         Assert.Contains("Kitten2", File.ReadAllLines(host.File("SchoolScene Objects.txt")));
         Assert.Equal(5, Host.Find("Kitten2").layer);
@@ -109,6 +114,10 @@ public class CutsceneCommandTests
         host.Do("60");
         Assert.Equal(new Vector3(60, 0, 60), Host.Find("Kitten").transform.position);
         Assert.Equal("arrived", host.Mod.erroemsg);
+
+        host.Play("far", "SmoothPosition:Kitten:100:0:0:2", "SmoothRotation3:Kitten:0:170:0:2", "err:far").Do("400");
+        Assert.Equal(100f, Host.Find("Kitten").transform.position.x, 3);
+        Assert.Equal("far", host.Mod.erroemsg);
     }
 
     [Fact]
@@ -156,7 +165,7 @@ public class CutsceneCommandTests
     {
         Host host = new Host().Do("2");
         host.Write("PoseMode/bundle.txt", "GameObject hat MeshRenderer", "GameObject dancer Animation=dance1,dance2",
-            " Armature", "  Hips", "   Spine", "    Pouch", " DancerBody SkinnedMeshRenderer", "AnimationClip wave 2", "PostProcessingProfile dark");
+            " Armature", "  Hips", "   Spine", "    Pouch", " DancerBody SkinnedMeshRenderer", "AnimationClip wave 2", "PostProcessingProfile dark", "PostProcessingProfile light");
         host.Play("bundles", "OneFrame:true", "AssetBundle.CreateFromFile:PoseMode/bundle.txt", "AssetBundle.LoadAsync:hat",
             "NewAsset2:Hat1:1:2:3:0:90:0", "AssetBundle.LoadAsync:dancer", "NewAsset:Dancer1", "NewAsset:Dancer2", "AttachSkinnedMeshWithPrefix:Dancer2:S_", "SkinMeshChange", "AssetBundle.Unload",
             "CharacterAddAnimations:PoseMode/bundle.txt:Student_1", "PostProcessing.Profile:PoseMode/bundle.txt:dark",
@@ -166,6 +175,8 @@ public class CutsceneCommandTests
         Assert.Equal("DancerBody", host.Mod.Yan.MyRenderer.sharedMesh.name);
         Assert.True(Host.Student(1).CharacterAnimation["wave"].wrapMode == WrapMode.Loop);
         Assert.Equal("dark", Object.FindObjectOfType<PostProcessingBehaviour>().profile.name);
+        host.Play("light", "PostProcessing.Profile:PoseMode/bundle.txt:light").Do("1");
+        Assert.Equal("light", Object.FindObjectOfType<PostProcessingBehaviour>().profile.name);
         Assert.Contains(host.Mod.FindBone(Host.Student(2).gameObject, "Hips").Cast<Transform>(), bone => bone.name == "Hips");
         Assert.Equal("Pouch", Host.Find("S_Spine").transform.GetChild(0).name);
         Assert.Same(host.Mod.Yan.Head, Host.Find("yanhair").transform.parent);

@@ -47,6 +47,11 @@ public class CutsceneEngineTests
         host.Do("3");
         Assert.Equal("", host.Mod.erroemsg);
         Assert.Contains("end", Debug.Logged);
+
+        host.Play("lost", "jmp:nowhere").Do("2").Play("last", "OneFrame:true", "err:last").Do("2");
+        Assert.Equal("last", host.Mod.erroemsg);
+        Assert.All(Resources.FindObjectsOfTypeAll<kg_CutsceneModule>(), module => Assert.False(module.CutsceneStarted));
+        Assert.DoesNotContain(Debug.Logged, line => line.Contains("IndexOutOfRange"));
     }
 
     [Fact]

@@ -27,6 +27,11 @@ public class MenuTests
         Assert.True(yan.CanMove);
         Assert.False(Host.Find("PrayWindow"));
         Assert.Equal("Ask for Guidance", host.Mod.Turtle.PrayWindow.GetComponentsInChildren<UILabel>(true)[1].text);
+
+        UILabel[] labels = host.Mod.Turtle.PrayWindow.GetComponentsInChildren<UILabel>(true);
+        Color plain = labels[5].color;
+        host.Do("x", "down", "A", "x");
+        Assert.All(labels, label => Assert.Equal(plain, label.color));
     }
 
     [Fact]

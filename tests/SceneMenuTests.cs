@@ -14,6 +14,11 @@ public class SceneMenuTests
         host.Menu(2, 1, 3);
         Assert.True(host.Mod.SpecialsRefs[1].activeSelf);
         Assert.Equal("RivalChan", host.Rows[1]);
+
+        host.Choose(1, 1);
+        Assert.Equal("Osana Najimi", host.Rows[1]);
+        for (int i = 0; i < 16; i++) host.Choose(5);
+        Assert.Equal(new[] { "Delinquent 5", "Nemesis", "Megami" }, host.Rows[1..4]);
     }
 
     [Fact]
@@ -50,6 +55,8 @@ public class SceneMenuTests
 
         host.Mod.EditObjectRef[0] = kitten;
         host.Choose(8, 2, 5, 2);
+        Assert.Equal(new[] { "UP", "Kitten", "Collar", "Tail" }, host.Rows[..4]);
+        host.Choose(5, 5);
         Assert.Equal(new[] { "UP", "Kitten", "Collar", "Tail" }, host.Rows[..4]);
         host.Choose(5, 4);
         Assert.Equal("TailTip", host.Rows[1]);
@@ -104,7 +111,9 @@ public class SceneMenuTests
 
         kitten.transform.position = Vector3.zero;
         kitten.transform.Find("Tail").localScale = Vector3.one;
-        host.Choose(2);
+        for (int i = 0; i < 6; i++) host.Write("PoseMode/Cutscenes/c" + i + ".txt", "end");
+        host.Choose(8, 3, 4, 6, 6, 8, 4, 2);
+        Assert.Equal(new[] { "UP", "save_0", "" }, host.Rows[..3]);
         host.Choose(System.Array.IndexOf(host.Rows, "save_0") + 1);
         Assert.Equal(new Vector3(4, 5, 6), kitten.transform.position);
         Assert.Equal(new Vector3(2, 2, 2), kitten.transform.Find("Tail").localScale);

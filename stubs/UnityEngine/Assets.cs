@@ -58,10 +58,18 @@ namespace UnityEngine
     public class AssetBundle : Object
     {
         private readonly List<Object> assets = new List<Object>();
+        private string file;
+        /// <summary>The files of the bundles loaded and not unloaded: as in Unity, one can't be loaded twice.</summary>
+        internal static readonly HashSet<string> Loaded = new HashSet<string>();
 
         public static AssetBundle LoadFromFile(string path)
         {
-            var bundle = new AssetBundle { name = Path.GetFileName(path) };
+            if (Loaded.Contains(Path.GetFullPath(path)))
+            {
+                Debug.Log("The AssetBundle '" + path + "' can't be loaded because another AssetBundle with the same files is already loaded.");
+                return null;
+            }
+            var bundle = new AssetBundle { name = Path.GetFileName(path), file = Path.GetFullPath(path) };
             var open = new List<GameObject>();
             foreach (string raw in File.ReadAllLines(path))
             {
@@ -82,6 +90,7 @@ namespace UnityEngine
                 open.RemoveRange(depth, open.Count - depth);
                 open.Add(child);
             }
+            Loaded.Add(bundle.file);
             return bundle;
         }
 
@@ -108,6 +117,6 @@ namespace UnityEngine
         public T LoadAsset<T>(string name) where T : Object => (T)LoadAsset(name, typeof(T));
         public AssetBundleRequest LoadAssetAsync(string name, Type type) => new AssetBundleRequest { asset = LoadAsset(name, type) };
         public T[] LoadAllAssets<T>() where T : Object => assets.OfType<T>().ToArray();
-        public void Unload(bool unloadAllLoadedObjects) { if (unloadAllLoadedObjects) assets.Clear(); }
+        public void Unload(bool unloadAllLoadedObjects) { Loaded.Remove(file); if (unloadAllLoadedObjects) assets.Clear(); }
     }
 }

@@ -43,6 +43,7 @@ namespace UnityEngine
             GUI.Drawn.Clear();
             Debug.Logged.Clear();
             AudioSource.PlayedAtPoint.Clear();
+            AssetBundle.Loaded.Clear();
             Screen.SetResolution(1280, 720, false);
             SceneManager.sceneLoaded = null;
         }
