@@ -64,12 +64,13 @@ namespace UnityEngine
 
         public static AssetBundle LoadFromFile(string path)
         {
-            if (Loaded.Contains(Path.GetFullPath(path)))
+            string file = Path.GetFullPath(path);
+            if (Loaded.Contains(file))
             {
                 Debug.Log("The AssetBundle '" + path + "' can't be loaded because another AssetBundle with the same files is already loaded.");
                 return null;
             }
-            var bundle = new AssetBundle { name = Path.GetFileName(path), file = Path.GetFullPath(path) };
+            var bundle = new AssetBundle { name = Path.GetFileName(path), file = file };
             var open = new List<GameObject>();
             foreach (string raw in File.ReadAllLines(path))
             {
