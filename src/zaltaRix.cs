@@ -17,15 +17,17 @@ public class zaltaRix : MonoBehaviour
     /// Set once SchoolStart has run for SchoolScene. While false, Update only handles per-scene
     /// cutscene and key logic and never reaches the menu code.
     /// </summary>
-    private bool Added;
+    private bool SchoolSetUp;
     /// <summary>
-    /// Makes the HomeScene cutscene start only once until Added and Added2 are both reset.
+    /// Makes the HomeScene cutscene start only once until SchoolSetUp and HomeScriptStarted are
+    /// both reset.
     /// </summary>
-    private bool Added2;
+    private bool HomeScriptStarted;
     /// <summary>
-    /// Makes the per-level cutscene start only once until it is reset with Added and Added2.
+    /// Makes the per-level cutscene start only once until it is reset with SchoolSetUp and
+    /// HomeScriptStarted.
     /// </summary>
-    private bool Added3;
+    private bool LevelScriptStarted;
 
     public PoseModeScript PoseModeThing; // The 'phone' edition
 
@@ -400,7 +402,7 @@ public class zaltaRix : MonoBehaviour
     /// </summary>
     public void Start()
     {
-        Added = Added2 = Added3 = false;
+        SchoolSetUp = HomeScriptStarted = LevelScriptStarted = false;
 
         try
         {
@@ -502,7 +504,7 @@ public class zaltaRix : MonoBehaviour
             }
         }
 
-        if (Added == false)
+        if (SchoolSetUp == false)
         {
             switch (SceneManager.GetActiveScene().name)
             {
@@ -513,9 +515,9 @@ public class zaltaRix : MonoBehaviour
                     }
                     break;
                 case "HomeScene":
-                    if (!Added2)
+                    if (!HomeScriptStarted)
                     {
-                        Added2 = true;
+                        HomeScriptStarted = true;
                         if (File.Exists(Application.streamingAssetsPath + "/PoseMode/Cutscenes/ModScript/home.txt"))
                         {
                             try
@@ -530,7 +532,7 @@ public class zaltaRix : MonoBehaviour
                     break;
                 case "SchoolScene":
                     SchoolStart();
-                    Added = true;
+                    SchoolSetUp = true;
 
                     if (File.Exists(Application.streamingAssetsPath + "/PoseMode/Cutscenes/ModScript/yan.txt"))
                     {
@@ -545,10 +547,10 @@ public class zaltaRix : MonoBehaviour
                     break;
             }
 
-            // Runs once while Added is false and the level has a matching cutscene file.
-            if (!Added3 && File.Exists(Application.streamingAssetsPath + "/PoseMode/Cutscenes/ModScript/" + Application.loadedLevelName + ".txt"))
+            // Runs once while SchoolSetUp is false and the level has a matching cutscene file.
+            if (!LevelScriptStarted && File.Exists(Application.streamingAssetsPath + "/PoseMode/Cutscenes/ModScript/" + Application.loadedLevelName + ".txt"))
             {
-                Added3 = true;
+                LevelScriptStarted = true;
                 try
                 {
                     StartCutscene("/ModScript/" + Application.loadedLevelName, true);
@@ -561,8 +563,8 @@ public class zaltaRix : MonoBehaviour
         // SchoolScene
         else
         {
-            // The backquote key marks the level as restarted. The next frame then clears Added, so
-            // SchoolStart runs again.
+            // The backquote key marks the level as restarted. The next frame then clears
+            // SchoolSetUp, so SchoolStart runs again.
             if (Input.GetKeyUp("`"))
             {
                 LevelRestarted = true;
@@ -575,7 +577,7 @@ public class zaltaRix : MonoBehaviour
 
             if (LevelRestarted)
             {
-                Added = Added2 = Added3 = false;
+                SchoolSetUp = HomeScriptStarted = LevelScriptStarted = false;
             }
             else
             {
@@ -3077,7 +3079,7 @@ public class zaltaRix : MonoBehaviour
     /// </summary>
     public void StartCutscene(string Filename, bool Keep)
     {
-        if (Added == true)
+        if (SchoolSetUp == true)
         {
             Turtle.Yandere = FindObjectOfType<YandereScript>();
         }
@@ -3096,7 +3098,7 @@ public class zaltaRix : MonoBehaviour
             kg_CutsceneModule2 = gameObject.AddComponent<kg_CutsceneModule>();
         }
         kg_CutsceneModule2.mPoseMode = this;
-        if (Added)
+        if (SchoolSetUp)
         {
             kg_CutsceneModule2.mPoseMode.Yan = (kg_CutsceneModule2.mPoseMode.YandereChan = Turtle.Yandere);
         }
