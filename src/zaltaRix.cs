@@ -489,13 +489,13 @@ public class zaltaRix : MonoBehaviour
                 SnowMaker.transform.localPosition = new Vector3(0f, 10f, 0f);
                 SnowMaker.transform.localEulerAngles = new Vector3(90f, 0f, 0f);
                 AssetBundle assetBundle = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/PoseMode/2.unity3d");
-                GameObject gameObject = assetBundle.LoadAssetAsync("particles", typeof(GameObject)).asset as GameObject;
-                GameObject gameObject2 = Instantiate(gameObject, Vector3.zero, Quaternion.identity);
+                GameObject Particles = assetBundle.LoadAssetAsync("particles", typeof(GameObject)).asset as GameObject;
+                GameObject Snow = Instantiate(Particles, Vector3.zero, Quaternion.identity);
                 // Unload(false) frees the bundle but keeps the instantiated particles alive.
                 assetBundle.Unload(false);
-                gameObject2.transform.SetParent(SnowMaker.transform);
-                gameObject2.transform.localPosition = Vector3.zero;
-                gameObject2.transform.localEulerAngles = Vector3.zero;
+                Snow.transform.SetParent(SnowMaker.transform);
+                Snow.transform.localPosition = Vector3.zero;
+                Snow.transform.localEulerAngles = Vector3.zero;
             }
             else
             {
@@ -787,23 +787,23 @@ public class zaltaRix : MonoBehaviour
                                         // parents it to the player, stores three head children for
                                         // the "k" suit cycle, and hides the player's Kun model.
                                         AssetBundle assetBundle = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/PoseMode/2.unity3d");
-                                        GameObject gameObject = assetBundle.LoadAssetAsync("somedude2", typeof(GameObject)).asset as GameObject;
-                                        GameObject gameObject2 = Instantiate(gameObject, Vector3.zero, Quaternion.identity);
+                                        GameObject ModelAsset = assetBundle.LoadAssetAsync("somedude2", typeof(GameObject)).asset as GameObject;
+                                        GameObject Model = Instantiate(ModelAsset, Vector3.zero, Quaternion.identity);
                                         assetBundle.Unload(false);
                                         YandereChan = FindObjectOfType<YandereScript>();
-                                        gameObject2.transform.SetParent(YandereChan.transform);
-                                        gameObject2.transform.localPosition = Vector3.zero;
-                                        gameObject2.transform.localEulerAngles = Vector3.zero;
+                                        Model.transform.SetParent(YandereChan.transform);
+                                        Model.transform.localPosition = Vector3.zero;
+                                        Model.transform.localEulerAngles = Vector3.zero;
                                         // These paths must match the bundle's armature exactly.
                                         // Find returns null otherwise, and .gameObject then
                                         // throws.
-                                        _oc1_suits[0] = gameObject2.transform.Find("Armature/PelvisRoot/Hips/Spine/Spine1/Spine2/Spine3/Neck/Head/_hair").gameObject;
-                                        _oc1_suits[1] = gameObject2.transform.Find("Armature/PelvisRoot/Hips/Spine/Spine1/Spine2/Spine3/Neck/Head/_mask").gameObject;
-                                        _oc1_suits[2] = gameObject2.transform.Find("Armature/PelvisRoot/Hips/Spine/Spine1/Spine2/Spine3/Neck/Head/_mask2").gameObject;
+                                        _oc1_suits[0] = Model.transform.Find("Armature/PelvisRoot/Hips/Spine/Spine1/Spine2/Spine3/Neck/Head/_hair").gameObject;
+                                        _oc1_suits[1] = Model.transform.Find("Armature/PelvisRoot/Hips/Spine/Spine1/Spine2/Spine3/Neck/Head/_mask").gameObject;
+                                        _oc1_suits[2] = Model.transform.Find("Armature/PelvisRoot/Hips/Spine/Spine1/Spine2/Spine3/Neck/Head/_mask2").gameObject;
                                         YandereChan.Kun.SetActive(false);
                                         YandereChan.KunHair.SetActive(false);
-                                        ModelAttacher modelAttacher = gameObject2.AddComponent<ModelAttacher>();
-                                        modelAttacher.Attachment = gameObject2;
+                                        ModelAttacher modelAttacher = Model.AddComponent<ModelAttacher>();
+                                        modelAttacher.Attachment = Model;
                                         modelAttacher.PelvisRoot = YandereChan.transform.Find("Character");
                                         modelAttacher.Attach(true);
                                         CloseMenu();
@@ -2162,29 +2162,29 @@ public class zaltaRix : MonoBehaviour
             // Character Selection
             else if (Menu == 5)
             {
-                StudentScript[] COUNT = FindObjectsOfType<StudentScript>();
+                StudentScript[] Students = FindObjectsOfType<StudentScript>();
                 if (CharacterID <= 0)
                     Labels[0].color -= new Color(0, 0, 0, .5f);
-                if (CharacterID >= COUNT.Length - 4)
+                if (CharacterID >= Students.Length - 4)
                     Labels[6].color -= new Color(0, 0, 0, .5f);
 
                 Labels[0].text = "UP";
 
                 // Reads CharacterID + 3, so fewer than four students from CharacterID sends
                 // control to the crash page.
-                if (COUNT[CharacterID + 3].StudentID != 0)
+                if (Students[CharacterID + 3].StudentID != 0)
                 {
-                    Labels[1].text = COUNT[CharacterID].StudentID + "- " + COUNT[CharacterID].Name;
-                    Labels[2].text = COUNT[CharacterID + 1].StudentID + "- " + COUNT[CharacterID + 1].Name;
-                    Labels[3].text = COUNT[CharacterID + 2].StudentID + "- " + COUNT[CharacterID + 2].Name;
-                    Labels[4].text = COUNT[CharacterID + 3].StudentID + "- " + COUNT[CharacterID + 3].Name;
+                    Labels[1].text = Students[CharacterID].StudentID + "- " + Students[CharacterID].Name;
+                    Labels[2].text = Students[CharacterID + 1].StudentID + "- " + Students[CharacterID + 1].Name;
+                    Labels[3].text = Students[CharacterID + 2].StudentID + "- " + Students[CharacterID + 2].Name;
+                    Labels[4].text = Students[CharacterID + 3].StudentID + "- " + Students[CharacterID + 3].Name;
                 }
                 else
                 {
-                    Labels[1].text = COUNT[CharacterID].name;
-                    Labels[2].text = COUNT[CharacterID + 1].name;
-                    Labels[3].text = COUNT[CharacterID + 2].name;
-                    Labels[4].text = COUNT[CharacterID + 3].name;
+                    Labels[1].text = Students[CharacterID].name;
+                    Labels[2].text = Students[CharacterID + 1].name;
+                    Labels[3].text = Students[CharacterID + 2].name;
+                    Labels[4].text = Students[CharacterID + 3].name;
                 }
 
                 Labels[6].text = "DOWN";
@@ -2572,19 +2572,19 @@ public class zaltaRix : MonoBehaviour
     {
         try
         {
-            string[] Shit = File.ReadAllLines(Application.streamingAssetsPath + "/PoseMode/Settings.txt");
-            foreach (string tX in Shit)
+            string[] SettingsLines = File.ReadAllLines(Application.streamingAssetsPath + "/PoseMode/Settings.txt");
+            foreach (string Line in SettingsLines)
             {
                 // Only the text before the first ':' is taken as the key. A line with no ':' makes
-                // yotsuba[1] throw, and the catch then falls back to the classic menu.
-                string[] yotsuba = tX.Split(':');
-                switch (yotsuba[0])
+                // Fields[1] throw, and the catch then falls back to the classic menu.
+                string[] Fields = Line.Split(':');
+                switch (Fields[0])
                 {
                     case "UseNewMenu":
-                        UsePhoneMenu = yotsuba[1] == "true";
+                        UsePhoneMenu = Fields[1] == "true";
                         break;
                     case "gui_StartingAddress":
-                        gui_StartingAddress = Convert.ToInt32(yotsuba[1]);
+                        gui_StartingAddress = Convert.ToInt32(Fields[1]);
                         break;
                     case "":
                         break;
@@ -2679,11 +2679,11 @@ public class zaltaRix : MonoBehaviour
     /// Activates the named special. Osana is spawned as student 33 after turning off the first
     /// "Happy" object found.
     /// </summary>
-    public void SpawnSpecial(string Xpecial)
+    public void SpawnSpecial(string Special)
     {
         try
         {
-            switch (Xpecial)
+            switch (Special)
             {
                 case "Osana Najimi":
                     {
@@ -2692,12 +2692,12 @@ public class zaltaRix : MonoBehaviour
                         GameObject[] Objects = Resources.FindObjectsOfTypeAll<GameObject>();
                         for (int i = 0; i < Objects.Length; i++)
                         {
-                            GameObject gameObject = Objects[i];
-                            if (gameObject.name == "Happy")
+                            GameObject Candidate = Objects[i];
+                            if (Candidate.name == "Happy")
                             {
                                 if (!HasFinishedOne)
                                 {
-                                    gameObject.SetActive(false);
+                                    Candidate.SetActive(false);
                                     HasFinishedOne = true;
                                 }
                             }
@@ -2711,14 +2711,14 @@ public class zaltaRix : MonoBehaviour
                             FindObjectOfType<StudentManagerScript>().Students[33].Prompt.enabled = true;
                         }
 
-                        MonoBehaviour[] yue = GameObject.Find("OsanaEvents").GetComponentsInChildren<MonoBehaviour>();
-                        for (int i = 0; i < yue.Length; i++)
+                        MonoBehaviour[] OsanaScripts = GameObject.Find("OsanaEvents").GetComponentsInChildren<MonoBehaviour>();
+                        for (int i = 0; i < OsanaScripts.Length; i++)
                         {
-                            yue[i].enabled = true;
-                            BentoScript[] RRR = FindObjectsOfType<BentoScript>();
-                            for (int ot = 0; ot < RRR.Length; ot++)
+                            OsanaScripts[i].enabled = true;
+                            BentoScript[] Bentos = FindObjectsOfType<BentoScript>();
+                            for (int j = 0; j < Bentos.Length; j++)
                             {
-                                RRR[ot].Prompt.Carried = true;
+                                Bentos[j].Prompt.Carried = true;
                             }
                         }
                     }
@@ -2771,13 +2771,13 @@ public class zaltaRix : MonoBehaviour
     {
         try
         {
-            WWW Woweee = new WWW("file:///" + Application.streamingAssetsPath + "/PoseMode/Sounds/" + FileName);
-            while (!Woweee.isDone)
+            WWW Request = new WWW("file:///" + Application.streamingAssetsPath + "/PoseMode/Sounds/" + FileName);
+            while (!Request.isDone)
             {
             }
-            AudioSource.PlayClipAtPoint(Woweee.GetAudioClip(), Spot);
+            AudioSource.PlayClipAtPoint(Request.GetAudioClip(), Spot);
 
-            Woweee.Dispose();
+            Request.Dispose();
         }
         catch
         {
@@ -2788,18 +2788,18 @@ public class zaltaRix : MonoBehaviour
     {
         try
         {
-            WWW Woweee = new WWW("file:///" + Application.streamingAssetsPath + "/PoseMode/Sounds/" + FileName);
-            while (!Woweee.isDone)
+            WWW Request = new WWW("file:///" + Application.streamingAssetsPath + "/PoseMode/Sounds/" + FileName);
+            while (!Request.isDone)
             {
             }
-            AudioSource WHAAA = thing.AddComponent<AudioSource>();
-            WHAAA.volume = Volume;
-            WHAAA.loop = Loop;
-            WHAAA.clip = Woweee.GetAudioClip();
-            WHAAA.Play();
+            AudioSource Source = thing.AddComponent<AudioSource>();
+            Source.volume = Volume;
+            Source.loop = Loop;
+            Source.clip = Request.GetAudioClip();
+            Source.Play();
 
-            Woweee.Dispose();
-            thing.AddComponent<kg_SoundMonitor>().MonitorSound(WHAAA);
+            Request.Dispose();
+            thing.AddComponent<kg_SoundMonitor>().MonitorSound(Source);
         }
         catch
         {
@@ -2810,19 +2810,19 @@ public class zaltaRix : MonoBehaviour
     {
         try
         {
-            WWW Woweee = new WWW("file:///" + Application.streamingAssetsPath + "/PoseMode/Sounds/" + FileName);
-            while (!Woweee.isDone)
+            WWW Request = new WWW("file:///" + Application.streamingAssetsPath + "/PoseMode/Sounds/" + FileName);
+            while (!Request.isDone)
             {
             }
-            AudioSource WwwwowhAAWw = thing.AddComponent<AudioSource>();
-            WwwwowhAAWw.pitch = Pitch;
-            WwwwowhAAWw.volume = Volume;
-            WwwwowhAAWw.loop = Loop;
-            WwwwowhAAWw.clip = Woweee.GetAudioClip();
-            WwwwowhAAWw.Play();
+            AudioSource Source = thing.AddComponent<AudioSource>();
+            Source.pitch = Pitch;
+            Source.volume = Volume;
+            Source.loop = Loop;
+            Source.clip = Request.GetAudioClip();
+            Source.Play();
 
-            Woweee.Dispose();
-            thing.AddComponent<kg_SoundMonitor>().MonitorSound(WwwwowhAAWw);
+            Request.Dispose();
+            thing.AddComponent<kg_SoundMonitor>().MonitorSound(Source);
         }
         catch
         {
@@ -2848,10 +2848,10 @@ public class zaltaRix : MonoBehaviour
         {
             // The object is looked up by the first field, its saved name. A missing object makes
             // the line below throw after the first fails silently.
-            GameObject gameObject = GameObject.Find(Lines[i].Split('/')[0]);
+            GameObject SavedObject = GameObject.Find(Lines[i].Split('/')[0]);
             try
             {
-                LoadTransform2(Lines[i], gameObject.transform);
+                LoadTransform2(Lines[i], SavedObject.transform);
             }
             catch
             {
@@ -2859,11 +2859,11 @@ public class zaltaRix : MonoBehaviour
             // The child lines start two after the object line, skipping the child-count line. For
             // example, with 3 children, i moves past 1 + 1 + 3 lines.
             int z = 2;
-            foreach (Transform transform in gameObject.GetComponentsInChildren<Transform>(true))
+            foreach (Transform Child in SavedObject.GetComponentsInChildren<Transform>(true))
             {
                 try
                 {
-                    LoadTransform(Lines[i + z], transform);
+                    LoadTransform(Lines[i + z], Child);
                 }
                 catch
                 {
@@ -2896,9 +2896,9 @@ public class zaltaRix : MonoBehaviour
         {
             SaveTransform2(Application.streamingAssetsPath + "/PoseMode/save_" + n + ".txt", EditScript.transform);
             File.AppendAllText(Application.streamingAssetsPath + "/PoseMode/save_" + n + ".txt", EditScript.GetComponentsInChildren<Transform>(true).Length + "\r\n");
-            foreach (Transform transform in EditScript.GetComponentsInChildren<Transform>(true))
+            foreach (Transform Child in EditScript.GetComponentsInChildren<Transform>(true))
             {
-                SaveTransform(Application.streamingAssetsPath + "/PoseMode/save_" + n + ".txt", transform.transform);
+                SaveTransform(Application.streamingAssetsPath + "/PoseMode/save_" + n + ".txt", Child.transform);
             }
         }
     }
@@ -2919,9 +2919,9 @@ public class zaltaRix : MonoBehaviour
         {
             SaveTransform2(Application.streamingAssetsPath + "/PoseMode/save_" + FileName + ".txt", EditScript.transform);
             File.AppendAllText(Application.streamingAssetsPath + "/PoseMode/save_" + FileName + ".txt", EditScript.GetComponentsInChildren<Transform>(true).Length + "\r\n");
-            foreach (Transform transform in EditScript.GetComponentsInChildren<Transform>(true))
+            foreach (Transform Child in EditScript.GetComponentsInChildren<Transform>(true))
             {
-                SaveTransform(Application.streamingAssetsPath + "/PoseMode/save_" + FileName + ".txt", transform.transform);
+                SaveTransform(Application.streamingAssetsPath + "/PoseMode/save_" + FileName + ".txt", Child.transform);
             }
         }
     }
@@ -3084,34 +3084,34 @@ public class zaltaRix : MonoBehaviour
             Turtle.Yandere = FindObjectOfType<YandereScript>();
         }
 
-        GameObject gameObject = new GameObject();
-        gameObject.transform.SetParent(null);
-        gameObject.SetActive(true);
+        GameObject CutsceneObject = new GameObject();
+        CutsceneObject.transform.SetParent(null);
+        CutsceneObject.SetActive(true);
 
-        kg_CutsceneModule kg_CutsceneModule2;
+        kg_CutsceneModule Module;
         if (Keep)
         {
-            kg_CutsceneModule2 = base.gameObject.AddComponent<kg_CutsceneModule>();
+            Module = base.gameObject.AddComponent<kg_CutsceneModule>();
         }
         else
         {
-            kg_CutsceneModule2 = gameObject.AddComponent<kg_CutsceneModule>();
+            Module = CutsceneObject.AddComponent<kg_CutsceneModule>();
         }
-        kg_CutsceneModule2.mPoseMode = this;
+        Module.mPoseMode = this;
         if (SchoolSetUp)
         {
-            kg_CutsceneModule2.mPoseMode.Yan = (kg_CutsceneModule2.mPoseMode.YandereChan = Turtle.Yandere);
+            Module.mPoseMode.Yan = (Module.mPoseMode.YandereChan = Turtle.Yandere);
         }
-        kg_CutsceneModule2.PlayCutscene(Application.streamingAssetsPath + "/PoseMode/Cutscenes/" + Filename + ".txt");
+        Module.PlayCutscene(Application.streamingAssetsPath + "/PoseMode/Cutscenes/" + Filename + ".txt");
     }
 
     /// <summary>
     /// Depth-first search over all descendants, including inactive ones. Returns the first name
     /// match, or null.
     /// </summary>
-    public Transform FindBone(GameObject Character_, string BoneName)
+    public Transform FindBone(GameObject Character, string BoneName)
     {
-        foreach (Transform Trans in Character_.transform.GetComponentsInChildren<Transform>(true))
+        foreach (Transform Trans in Character.transform.GetComponentsInChildren<Transform>(true))
         {
             if (Trans.name == BoneName)
                 return Trans;
@@ -3213,26 +3213,26 @@ public class zaltaRix : MonoBehaviour
         YandereKun.transform.localPosition = YandereChan.transform.localPosition;
 
         // Nested name search over both hierarchies, O(n·m) per call.
-        foreach (Transform T1 in YandereKun.GetComponentsInChildren<Transform>(true))
+        foreach (Transform KunPart in YandereKun.GetComponentsInChildren<Transform>(true))
         {
-            foreach (Transform T2 in YandereChan.GetComponentsInChildren<Transform>(true))
+            foreach (Transform ChanPart in YandereChan.GetComponentsInChildren<Transform>(true))
             {
-                if(T1.name == T2.name)
+                if(KunPart.name == ChanPart.name)
                 {
-                    T1.SetParent(T2, false);
-                    T1.localScale = new Vector3(0.97f, 0.97f, 0.97f);
-                    T1.localEulerAngles = Vector3.zero;
+                    KunPart.SetParent(ChanPart, false);
+                    KunPart.localScale = new Vector3(0.97f, 0.97f, 0.97f);
+                    KunPart.localEulerAngles = Vector3.zero;
 
-                    switch (T1.name)
+                    switch (KunPart.name)
                     {
                         case "LeftShoulder":
-                            T1.localPosition = new Vector3(0.02f, -0.03f, 0f);
+                            KunPart.localPosition = new Vector3(0.02f, -0.03f, 0f);
                             break;
                         case "RightShoulder":
-                            T1.localPosition = new Vector3(-0.02f, -0.03f, 0f);
+                            KunPart.localPosition = new Vector3(-0.02f, -0.03f, 0f);
                             break;
                         default:
-                            T1.localPosition = Vector3.zero;
+                            KunPart.localPosition = Vector3.zero;
                             break;
                     }
                 }
@@ -3248,22 +3248,22 @@ public class zaltaRix : MonoBehaviour
     /// </summary>
     public void PlayClip(string FileName, Vector3 Position, bool Scaling, bool Loop)
     {
-        GameObject gameObject = new GameObject("TempAudio");
-        gameObject.transform.position = Position;
+        GameObject TempAudio = new GameObject("TempAudio");
+        TempAudio.transform.position = Position;
         AudioScaling = Scaling;
 
-        AudioSource audioSource = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
-        WWW wWW = new WWW("file:///" + Application.streamingAssetsPath + "/PoseMode/Sounds/" + FileName);
-        while (!wWW.isDone)
+        AudioSource audioSource = (AudioSource)TempAudio.AddComponent(typeof(AudioSource));
+        WWW Request = new WWW("file:///" + Application.streamingAssetsPath + "/PoseMode/Sounds/" + FileName);
+        while (!Request.isDone)
         {
         }
-        audioSource.clip = wWW.GetAudioClip();
+        audioSource.clip = Request.GetAudioClip();
         audioSource.Play();
-        wWW.Dispose();
+        Request.Dispose();
 
         if (Loop == false)
         {
-            Destroy(gameObject, audioSource.clip.length);
+            Destroy(TempAudio, audioSource.clip.length);
         }
 
         audioSource.rolloffMode = AudioRolloffMode.Linear;
@@ -3271,10 +3271,10 @@ public class zaltaRix : MonoBehaviour
         audioSource.maxDistance = 10;
         audioSource.loop = Loop;
 
-        VoiceClip = gameObject;
+        VoiceClip = TempAudio;
 
         // Muted when the player is more than 2 units below the source.
-        if (Yan.transform.position.y < gameObject.transform.position.y - 2)
+        if (Yan.transform.position.y < TempAudio.transform.position.y - 2)
             audioSource.volume = 0;
         else
             audioSource.volume = 1;
@@ -3290,38 +3290,38 @@ public class zaltaRix : MonoBehaviour
 
         if ((Manager.Students[spawnID] == null) && (!StudentGlobals.GetStudentDead(spawnID)) && (!StudentGlobals.GetStudentKidnapped(spawnID)) && (!StudentGlobals.GetStudentArrested(spawnID)) && (!StudentGlobals.GetStudentExpelled(spawnID)) && (Manager.JSON.Students[spawnID].Name != "Unknown") && (Manager.JSON.Students[spawnID].Name != "Reserved") && StudentGlobals.GetStudentReputation(spawnID) > -100)
         {
-            GameObject CrazyPerson = Instantiate((Manager.JSON.Students[spawnID].Gender == 0) ? Manager.StudentChan : Manager.StudentKun, Manager.SpawnPositions[spawnID].position, Quaternion.identity);
-            CrazyPerson.GetComponent<CosmeticScript>().LoveManager = Manager.LoveManager;
-            CrazyPerson.GetComponent<CosmeticScript>().StudentManager = Manager.Yandere.StudentManager;
-            CrazyPerson.GetComponent<CosmeticScript>().Randomize = Manager.Randomize;
-            CrazyPerson.GetComponent<CosmeticScript>().StudentID = spawnID;
-            CrazyPerson.GetComponent<CosmeticScript>().JSON = Manager.JSON;
-            Manager.Students[spawnID] = CrazyPerson.GetComponent<StudentScript>();
-            StudentScript CrazyPerson2 = Manager.Students[spawnID];
-            CrazyPerson2.Cosmetic.TextureManager = Manager.TextureManager;
-            CrazyPerson2.WitnessCamera = Manager.WitnessCamera;
-            CrazyPerson2.StudentManager = Manager;
-            CrazyPerson2.StudentID = spawnID;
-            CrazyPerson2.JSON = Manager.JSON;
+            GameObject NewStudent = Instantiate((Manager.JSON.Students[spawnID].Gender == 0) ? Manager.StudentChan : Manager.StudentKun, Manager.SpawnPositions[spawnID].position, Quaternion.identity);
+            NewStudent.GetComponent<CosmeticScript>().LoveManager = Manager.LoveManager;
+            NewStudent.GetComponent<CosmeticScript>().StudentManager = Manager.Yandere.StudentManager;
+            NewStudent.GetComponent<CosmeticScript>().Randomize = Manager.Randomize;
+            NewStudent.GetComponent<CosmeticScript>().StudentID = spawnID;
+            NewStudent.GetComponent<CosmeticScript>().JSON = Manager.JSON;
+            Manager.Students[spawnID] = NewStudent.GetComponent<StudentScript>();
+            StudentScript Student = Manager.Students[spawnID];
+            Student.Cosmetic.TextureManager = Manager.TextureManager;
+            Student.WitnessCamera = Manager.WitnessCamera;
+            Student.StudentManager = Manager;
+            Student.StudentID = spawnID;
+            Student.JSON = Manager.JSON;
             if (Manager.AoT)
             {
-                CrazyPerson2.AoT = true;
+                Student.AoT = true;
             }
             if (Manager.DK)
             {
-                CrazyPerson2.DK = true;
+                Student.DK = true;
             }
             if (Manager.Spooky)
             {
-                CrazyPerson2.Spooky = true;
+                Student.Spooky = true;
             }
             if (Manager.Sans)
             {
-                CrazyPerson2.BadTime = true;
+                Student.BadTime = true;
             }
             if (spawnID == Manager.RivalID)
             {
-                CrazyPerson2.Rival = true;
+                Student.Rival = true;
             }
             Manager.Invoke("OccupySeat", 0);
         }
@@ -3347,7 +3347,7 @@ public class zaltaRix : MonoBehaviour
         portraitScene.transform.position = new Vector3(0, 100, 0);
         
         GameObject portraitSpot = new GameObject("PortraitSpot");
-        GameObject portraitCamera = new GameObject("PortraitCamera");
+        GameObject portraitCameraObj = new GameObject("PortraitCamera");
 
         Student.transform.localScale = Vector3.one;
         portraitSpot.transform.parent = portraitScene.transform;
@@ -3357,26 +3357,26 @@ public class zaltaRix : MonoBehaviour
             portraitSpot.transform.localPosition = new Vector3(0, -0.01f, 0);
         portraitSpot.transform.localEulerAngles = Vector3.zero;
 
-        portraitCamera.transform.parent = portraitScene.transform;
-        portraitCamera.transform.localPosition = new Vector3(0, 1.475f, 0.5f);
+        portraitCameraObj.transform.parent = portraitScene.transform;
+        portraitCameraObj.transform.localPosition = new Vector3(0, 1.475f, 0.5f);
         // 180 - 360 is -180, which points the camera back toward the spot.
-        portraitCamera.transform.localEulerAngles = new Vector3(0, 180 - 360, 0);
-        portraitCamera.AddComponent<Camera>();
+        portraitCameraObj.transform.localEulerAngles = new Vector3(0, 180 - 360, 0);
+        portraitCameraObj.AddComponent<Camera>();
 
         GameObject canvasObj = new GameObject("Canvas");
         Canvas canvas = canvasObj.AddComponent<Canvas>();
-        canvasObj.transform.parent = portraitCamera.transform;
+        canvasObj.transform.parent = portraitCameraObj.transform;
         canvas.planeDistance = 1;
         canvasObj.transform.localPosition = new Vector3(0f, 0f, 1f);
         canvas.renderMode = RenderMode.WorldSpace;
-        canvas.worldCamera = portraitCamera.GetComponent<Camera>();
+        canvas.worldCamera = portraitCameraObj.GetComponent<Camera>();
 
-        GameObject RawImage = new GameObject();
-        UnityEngine.UI.RawImage BackgroundImage = RawImage.AddComponent<UnityEngine.UI.RawImage>();
+        GameObject rawImageObj = new GameObject();
+        UnityEngine.UI.RawImage BackgroundImage = rawImageObj.AddComponent<UnityEngine.UI.RawImage>();
         BackgroundImage.transform.parent = canvas.transform;
-        Texture2D texture2D = new Texture2D(0, 0);
-        texture2D.LoadImage(File.ReadAllBytes(Application.streamingAssetsPath + "/Portraits/Student_0.png"));
-        BackgroundImage.texture = texture2D;
+        Texture2D backgroundTexture = new Texture2D(0, 0);
+        backgroundTexture.LoadImage(File.ReadAllBytes(Application.streamingAssetsPath + "/Portraits/Student_0.png"));
+        BackgroundImage.texture = backgroundTexture;
         BackgroundImage.transform.localScale = Vector3.one;
         BackgroundImage.transform.localPosition = Vector3.zero;
         BackgroundImage.GetComponent<RectTransform>().sizeDelta = new Vector2(512, 512);
@@ -3385,7 +3385,7 @@ public class zaltaRix : MonoBehaviour
 
         FindObjectOfType<YandereScript>().RPGCamera.gameObject.GetComponent<Camera>().enabled = false;
 
-        Camera PortraitCamera = portraitCamera.GetComponent<Camera>();
+        Camera PortraitCamera = portraitCameraObj.GetComponent<Camera>();
         PortraitCamera.clearFlags = CameraClearFlags.SolidColor;
         PortraitCamera.backgroundColor = new Color(0, 0, 0);
         PortraitCamera.orthographic = true;
