@@ -123,8 +123,6 @@ public class zaltaRix : MonoBehaviour
 	// Portrait Mode
 	public bool Portrait;
 
-    private uint x1;
-
 	public float PortraitTimer;
     public string PortraitStudName;
 
@@ -137,7 +135,7 @@ public class zaltaRix : MonoBehaviour
     /// </summary>
     private void OnGUI()
     {
-        if ((bool)Turtle)
+        if (Turtle)
         {
             if (Turtle.Show)
             {
@@ -329,7 +327,7 @@ public class zaltaRix : MonoBehaviour
             Specials[15] = "Nemesis";
             Specials[16] = "Megami";
 
-            SpecialsRefs = new GameObject[17];
+            SpecialsRefs = new GameObject[Specials.Length];
 
             // Only indices 1..8 are looked up by object name. Index 0 is spawned through the
             // student manager, 10..14 are matched by hair child names, and 15..16 are set below.
@@ -1265,7 +1263,7 @@ public class zaltaRix : MonoBehaviour
                                     // Duplicate Selected
                                     else if (Selected == 4)
                                     {
-                                        EditObjectRef[0] = (GameObject)Instantiate(EditObjectRef[0], Turtle.Yandere.transform.position, Turtle.Yandere.transform.rotation);
+                                        EditObjectRef[0] = Instantiate(EditObjectRef[0], Turtle.Yandere.transform.position, Turtle.Yandere.transform.rotation);
                                     }
                                     // Move selected to player's position
                                     else if (Selected == 5)
@@ -2891,14 +2889,13 @@ public class zaltaRix : MonoBehaviour
         }
         File.Create(Application.streamingAssetsPath + "/PoseMode/save_" + n + ".txt").Close();
         File.AppendAllText(Application.streamingAssetsPath + "/PoseMode/save_" + n + ".txt", FindObjectsOfType<kg_OldEditScript>().Length + "\r\n");
-        kg_OldEditScript[] array = FindObjectsOfType<kg_OldEditScript>();
-        foreach (kg_OldEditScript EditScript in array)
+        foreach (kg_OldEditScript EditScript in FindObjectsOfType<kg_OldEditScript>())
         {
             SaveTransform2(Application.streamingAssetsPath + "/PoseMode/save_" + n + ".txt", EditScript.transform);
             File.AppendAllText(Application.streamingAssetsPath + "/PoseMode/save_" + n + ".txt", EditScript.GetComponentsInChildren<Transform>(true).Length + "\r\n");
             foreach (Transform Child in EditScript.GetComponentsInChildren<Transform>(true))
             {
-                SaveTransform(Application.streamingAssetsPath + "/PoseMode/save_" + n + ".txt", Child.transform);
+                SaveTransform(Application.streamingAssetsPath + "/PoseMode/save_" + n + ".txt", Child);
             }
         }
     }
@@ -2914,14 +2911,13 @@ public class zaltaRix : MonoBehaviour
         }
         File.Create(Application.streamingAssetsPath + "/PoseMode/save_" + FileName + ".txt").Close();
         File.AppendAllText(Application.streamingAssetsPath + "/PoseMode/save_" + FileName + ".txt", FindObjectsOfType<kg_OldEditScript>().Length + "\r\n");
-        kg_OldEditScript[] array = FindObjectsOfType<kg_OldEditScript>();
-        foreach (kg_OldEditScript EditScript in array)
+        foreach (kg_OldEditScript EditScript in FindObjectsOfType<kg_OldEditScript>())
         {
             SaveTransform2(Application.streamingAssetsPath + "/PoseMode/save_" + FileName + ".txt", EditScript.transform);
             File.AppendAllText(Application.streamingAssetsPath + "/PoseMode/save_" + FileName + ".txt", EditScript.GetComponentsInChildren<Transform>(true).Length + "\r\n");
             foreach (Transform Child in EditScript.GetComponentsInChildren<Transform>(true))
             {
-                SaveTransform(Application.streamingAssetsPath + "/PoseMode/save_" + FileName + ".txt", Child.transform);
+                SaveTransform(Application.streamingAssetsPath + "/PoseMode/save_" + FileName + ".txt", Child);
             }
         }
     }
@@ -3203,7 +3199,7 @@ public class zaltaRix : MonoBehaviour
     {
         YandereChan = FindObjectOfType<YandereScript>();
         StudentManager = FindObjectOfType<StudentManagerScript>();
-        YandereKun = (GameObject)Instantiate(StudentManager.Students[1].gameObject, Vector3.zero, Quaternion.identity);
+        YandereKun = Instantiate(StudentManager.Students[1].gameObject, Vector3.zero, Quaternion.identity);
 
         YandereKun.GetComponent<StudentScript>().enabled = false;
         Physics.IgnoreCollision(YandereChan.GetComponent<Collider>(), YandereKun.GetComponent<Collider>());
@@ -3252,7 +3248,7 @@ public class zaltaRix : MonoBehaviour
         TempAudio.transform.position = Position;
         AudioScaling = Scaling;
 
-        AudioSource audioSource = (AudioSource)TempAudio.AddComponent(typeof(AudioSource));
+        AudioSource audioSource = TempAudio.AddComponent<AudioSource>();
         WWW Request = new WWW("file:///" + Application.streamingAssetsPath + "/PoseMode/Sounds/" + FileName);
         while (!Request.isDone)
         {
@@ -3406,13 +3402,11 @@ public class zaltaRix : MonoBehaviour
         Student.transform.rotation = portraitSpot.transform.rotation;
 
         EditObjectRef[0] = Student.gameObject;
-        x1 = 0;
         foreach (string lines in File.ReadAllLines(Application.streamingAssetsPath + "/PoseMode/Poses/" + PoseName + ".txt"))
         {
             // Each line's bone is looked up by the name in its first field, so the line order does
             // not matter here.
             LoadTransform(lines, FindBone(EditObjectRef[0], lines.Split('/')[0]), GUITransform);
-            x1++;
         }
         PortraitTimer = 0;
         Portrait = true;
