@@ -22,7 +22,7 @@ public class kg_CutsceneModule : MonoBehaviour {
     AssetBundle bundle;
     GameObject NewAsset;
     GameObject AssetsObj;
-    WWW wWW;
+    WWW www;
     AudioSource audioSource;
     StudentScript Stud;
     int IntRangeMin;
@@ -649,18 +649,18 @@ public class kg_CutsceneModule : MonoBehaviour {
                         case "SaveChilds":
                             string childsPath = PathIn (Application.streamingAssetsPath, Commands[1]);
                             File.Create (childsPath).Close ();
-                            foreach (Transform TransformForeach in GameObject.Find (Commands[2]).GetComponentsInChildren<Transform>()) {
-                                File.AppendAllText (childsPath, TransformForeach.name + "\r\n");
+                            foreach (Transform child in GameObject.Find (Commands[2]).GetComponentsInChildren<Transform>()) {
+                                File.AppendAllText (childsPath, child.name + "\r\n");
                             }
                             break;
 
                         case "SaveParents":
                             string parentsPath = PathIn (Application.streamingAssetsPath, Commands[1]);
                             File.Create (parentsPath).Close ();
-                            Transform[] GetParents = GameObject.Find (Commands[2]).GetComponentsInParent<Transform>();
-                            for (int i = 0; i < GetParents.Length; i++) {
-                                Transform TransformForeach2 = GetParents[i];
-                                File.AppendAllText (parentsPath, TransformForeach2.name + "\r\n");
+                            Transform[] parents = GameObject.Find (Commands[2]).GetComponentsInParent<Transform>();
+                            for (int i = 0; i < parents.Length; i++) {
+                                Transform parent = parents[i];
+                                File.AppendAllText (parentsPath, parent.name + "\r\n");
                             }
                             break;
 
@@ -857,14 +857,14 @@ public class kg_CutsceneModule : MonoBehaviour {
                             Transform[] TransformArray = GameObject.Find (Commands[1]).GetComponentsInChildren<Transform>(true);
                             Transform[] TargetArray = GameObject.Find (Commands[2]).GetComponentsInChildren<Transform>(true);
                             for (int i = 0; i < TransformArray.Length; i++) {
-                                Transform Xtransform = TransformArray[i];
+                                Transform part = TransformArray[i];
                                 try {
-                                    foreach (Transform TransformForeach in TargetArray) {
+                                    foreach (Transform target in TargetArray) {
                                         try {
-                                            if (Xtransform.name == TransformForeach.name) {
-                                                Xtransform.SetParent (TransformForeach, false);
-                                                Xtransform.localEulerAngles = Vector3.zero;
-                                                Xtransform.localPosition = Vector3.zero;
+                                            if (part.name == target.name) {
+                                                part.SetParent (target, false);
+                                                part.localEulerAngles = Vector3.zero;
+                                                part.localPosition = Vector3.zero;
                                                 break;
                                             }
                                         } catch { }
@@ -877,14 +877,14 @@ public class kg_CutsceneModule : MonoBehaviour {
                             Transform[] TransformArray2 = GameObject.Find (Commands[1]).GetComponentsInChildren<Transform>(true);
                             Transform[] TargetArray2 = UnityEngine.Object.FindObjectOfType<YandereScript> ().GetComponentsInChildren<Transform>(true);
                             for (int i = 0; i < TransformArray2.Length; i++) {
-                                Transform Xtransform = TransformArray2[i];
+                                Transform part = TransformArray2[i];
                                 try {
-                                    foreach (Transform TransformForeach in TargetArray2) {
+                                    foreach (Transform target in TargetArray2) {
                                         try {
-                                            if (Xtransform.name == TransformForeach.name) {
-                                                Xtransform.SetParent (TransformForeach, false);
-                                                Xtransform.localEulerAngles = Vector3.zero;
-                                                Xtransform.localPosition = Vector3.zero;
+                                            if (part.name == target.name) {
+                                                part.SetParent (target, false);
+                                                part.localEulerAngles = Vector3.zero;
+                                                part.localPosition = Vector3.zero;
                                                 break;
                                             }
                                         } catch { }
@@ -897,15 +897,15 @@ public class kg_CutsceneModule : MonoBehaviour {
                             Transform[] TransformArray3 = GameObject.Find (Commands[1]).GetComponentsInChildren<Transform>(true);
                             Transform[] TargetArray3 = UnityEngine.Object.FindObjectOfType<YandereScript> ().GetComponentsInChildren<Transform>(true);
                             for (int i = 0; i < TransformArray3.Length; i++) {
-                                Transform Xtransform = TransformArray3[i];
+                                Transform part = TransformArray3[i];
                                 try {
-                                    foreach (Transform TransformForeach in TargetArray3) {
+                                    foreach (Transform target in TargetArray3) {
                                         try {
-                                            if (Xtransform.name == TransformForeach.name) {
-                                                Xtransform.SetParent (TransformForeach, false);
-                                                Xtransform.name = Commands[2] + Xtransform.name;
-                                                Xtransform.localEulerAngles = Vector3.zero;
-                                                Xtransform.localPosition = Vector3.zero;
+                                            if (part.name == target.name) {
+                                                part.SetParent (target, false);
+                                                part.name = Commands[2] + part.name;
+                                                part.localEulerAngles = Vector3.zero;
+                                                part.localPosition = Vector3.zero;
                                                 break;
                                             }
                                         } catch { }
@@ -1174,8 +1174,8 @@ public class kg_CutsceneModule : MonoBehaviour {
                                     if (child.gameObject.name == Commands[2]) {
                                         MeshRenderer[] meshRenderers = child.gameObject.GetComponents<MeshRenderer>();
                                         for (int h = 0; h < meshRenderers.Length; h++) {
-                                            MeshRenderer MeshRenderer = meshRenderers[h];
-                                            foreach (Material material in MeshRenderer.materials) {
+                                            MeshRenderer meshRenderer = meshRenderers[h];
+                                            foreach (Material material in meshRenderer.materials) {
                                                 try { material.color = new Color (ReadFloat (Commands[3]), ReadFloat (Commands[4]), ReadFloat (Commands[5])); } catch { }
                                             }
                                         }
@@ -1187,10 +1187,10 @@ public class kg_CutsceneModule : MonoBehaviour {
                         case "ChildSkinnedMeshColor":
                             Transform[] ChildSkinnedMeshColor = GameObject.Find (Commands[1]).GetComponentsInChildren<Transform>(true);
                             for (int i = 0; i < ChildSkinnedMeshColor.Length; i++) {
-                                Transform Transform = ChildSkinnedMeshColor[i];
+                                Transform child = ChildSkinnedMeshColor[i];
                                 try {
-                                    if (Transform.gameObject.name == Commands[2]) {
-                                        Transform.gameObject.GetComponent<SkinnedMeshRenderer>().material.color = new Color (ReadFloat (Commands[3]), ReadFloat (Commands[4]), ReadFloat (Commands[5]));
+                                    if (child.gameObject.name == Commands[2]) {
+                                        child.gameObject.GetComponent<SkinnedMeshRenderer>().material.color = new Color (ReadFloat (Commands[3]), ReadFloat (Commands[4]), ReadFloat (Commands[5]));
                                         break;
                                     }
                                 } catch { }
@@ -1261,9 +1261,9 @@ public class kg_CutsceneModule : MonoBehaviour {
                         case "ActivateChildAll":
                             Transform[] activateAllChildren = GameObject.Find (Commands[1]).GetComponentsInChildren<Transform>(true);
                             for (int i = 0; i < activateAllChildren.Length; i++) {
-                                Transform Transform = activateAllChildren[i];
-                                if (Transform.name == Commands[2]) {
-                                    Transform.gameObject.SetActive (Convert.ToBoolean (Commands[3]));
+                                Transform child = activateAllChildren[i];
+                                if (child.name == Commands[2]) {
+                                    child.gameObject.SetActive (Convert.ToBoolean (Commands[3]));
                                 }
                             }
                             break;
@@ -1307,10 +1307,10 @@ public class kg_CutsceneModule : MonoBehaviour {
                             bool hairFound = false;
                             Transform[] chanChildren = UnityEngine.Object.FindObjectOfType<StudentManagerScript> ().StudentChan.GetComponentsInChildren<Transform>(true);
                             for (int i = 0; i < chanChildren.Length; i++) {
-                                Transform Xtransform = chanChildren[i];
+                                Transform child = chanChildren[i];
                                 try {
-                                    if (Xtransform.name == Commands[1]) {
-                                        GameObject hair = Instantiate<GameObject> (Xtransform.gameObject);
+                                    if (child.name == Commands[1]) {
+                                        GameObject hair = Instantiate<GameObject> (child.gameObject);
                                         hair.active = true;
                                         hair.transform.SetParent (mPoseMode.Turtle.Yandere.Head, false);
                                         hair.layer = mPoseMode.Turtle.Yandere.gameObject.layer;
@@ -1322,10 +1322,10 @@ public class kg_CutsceneModule : MonoBehaviour {
                             if (!hairFound) {
                                 Transform[] kunChildren = UnityEngine.Object.FindObjectOfType<StudentManagerScript> ().StudentKun.GetComponentsInChildren<Transform>(true);
                                 for (int i = 0; i < kunChildren.Length; i++) {
-                                    Transform Xtransform = kunChildren[i];
+                                    Transform child = kunChildren[i];
                                     try {
-                                        if (Xtransform.name == Commands[1]) {
-                                            GameObject hair = Instantiate<GameObject> (Xtransform.gameObject);
+                                        if (child.name == Commands[1]) {
+                                            GameObject hair = Instantiate<GameObject> (child.gameObject);
                                             hair.active = true;
                                             hair.transform.SetParent (mPoseMode.Turtle.Yandere.Head, false);
                                             hair.layer = mPoseMode.Turtle.Yandere.gameObject.layer;
@@ -1340,10 +1340,10 @@ public class kg_CutsceneModule : MonoBehaviour {
                             bool hairFound2 = false;
                             Transform[] chanChildren2 = UnityEngine.Object.FindObjectOfType<StudentManagerScript> ().StudentChan.GetComponentsInChildren<Transform>(true);
                             for (int i = 0; i < chanChildren2.Length; i++) {
-                                Transform Xtransform = chanChildren2[i];
+                                Transform child = chanChildren2[i];
                                 try {
-                                    if (Xtransform.name == Commands[1]) {
-                                        GameObject hair = Instantiate<GameObject> (Xtransform.gameObject);
+                                    if (child.name == Commands[1]) {
+                                        GameObject hair = Instantiate<GameObject> (child.gameObject);
                                         hair.SetActive (true);
                                         hair.name = Commands[2];
                                         mPoseMode.EditObjectRef[0] = hair;
@@ -1357,10 +1357,10 @@ public class kg_CutsceneModule : MonoBehaviour {
                             if (!hairFound2) {
                                 Transform[] kunChildren2 = UnityEngine.Object.FindObjectOfType<StudentManagerScript> ().StudentKun.GetComponentsInChildren<Transform>(true);
                                 for (int i = 0; i < kunChildren2.Length; i++) {
-                                    Transform Xtransform = kunChildren2[i];
+                                    Transform child = kunChildren2[i];
                                     try {
-                                        if (Xtransform.name == Commands[1]) {
-                                            GameObject hair = Instantiate<GameObject> (Xtransform.gameObject);
+                                        if (child.name == Commands[1]) {
+                                            GameObject hair = Instantiate<GameObject> (child.gameObject);
                                             hair.active = true;
                                             hair.name = Commands[2];
                                             mPoseMode.EditObjectRef[0] = hair;
@@ -1389,11 +1389,11 @@ public class kg_CutsceneModule : MonoBehaviour {
                             break;
 
                         case "FirstPersonCam":
-                            GameObject[] ManPart = Resources.FindObjectsOfTypeAll<GameObject>();
-                            for (int i = 0; i < ManPart.Length; i++) {
-                                GameObject Part = ManPart[i];
-                                if (Part.name == "FirstPersonCamera") {
-                                    Part.SetActive (Convert.ToBoolean (Commands[1]));
+                            GameObject[] cameraCandidates = Resources.FindObjectsOfTypeAll<GameObject>();
+                            for (int i = 0; i < cameraCandidates.Length; i++) {
+                                GameObject candidate = cameraCandidates[i];
+                                if (candidate.name == "FirstPersonCamera") {
+                                    candidate.SetActive (Convert.ToBoolean (Commands[1]));
                                 }
                             }
                             break;
@@ -1445,11 +1445,11 @@ public class kg_CutsceneModule : MonoBehaviour {
                             break;
 
                         case "Key":
-                            kg_Key _key = mPoseMode.Turtle.Yandere.gameObject.AddComponent<kg_Key> ();
+                            kg_Key key = mPoseMode.Turtle.Yandere.gameObject.AddComponent<kg_Key> ();
                             // The key is stored in lower case so it matches Unity key names.
-                            _key.Key = Commands[1].ToLower ();
-                            _key.Cutscene = Commands[2];
-                            _key.Once = Convert.ToBoolean (Commands[3]);
+                            key.Key = Commands[1].ToLower ();
+                            key.Cutscene = Commands[2];
+                            key.Once = Convert.ToBoolean (Commands[3]);
                             break;
 
                         case "IntRange":
@@ -1519,9 +1519,9 @@ public class kg_CutsceneModule : MonoBehaviour {
                             break;
 
                         case "IgnoreCol":
-                            Collider[] Collider = UnityEngine.Object.FindObjectsOfType<Collider>();
-                            for (int i = 0; i < Collider.Length; i++) {
-                                Collider Col = Collider[i];
+                            Collider[] colliders = UnityEngine.Object.FindObjectsOfType<Collider>();
+                            for (int i = 0; i < colliders.Length; i++) {
+                                Collider Col = colliders[i];
                                 if (Col.name == Commands[2]) {
                                     Physics.IgnoreCollision (Col, GameObject.Find (Commands[1]).GetComponent<Collider>());
                                 }
@@ -1673,17 +1673,17 @@ public class kg_CutsceneModule : MonoBehaviour {
                             break;
 
                         case "OpenWWW":
-                            wWW = new WWW ("file:///" + PathIn (Application.streamingAssetsPath, Commands[1]));
+                            www = new WWW ("file:///" + PathIn (Application.streamingAssetsPath, Commands[1]));
                             break;
 
                         case "WaitForWWW.MMM":
                             // This waits in a busy loop inside Update, so the whole game stops
                             // until the request finishes.
-                            while (!wWW.isDone) {}
+                            while (!www.isDone) {}
                             break;
 
                         case "DisposeWWW":
-                            wWW.Dispose ();
+                            www.Dispose ();
                             break;
 
                         case "AddToThing.AudioSource":
@@ -1707,7 +1707,7 @@ public class kg_CutsceneModule : MonoBehaviour {
                             break;
 
                         case "AudioSource.clip.ToWWW":
-                            audioSource.clip = wWW.GetAudioClip ();
+                            audioSource.clip = www.GetAudioClip ();
                             break;
 
                         case "AudioSource.Play":
@@ -2600,36 +2600,36 @@ public class kg_CutsceneModule : MonoBehaviour {
                         case "ToggleAllPhysics":
                             DynamicBone[] AllDynamicBone = Resources.FindObjectsOfTypeAll<DynamicBone>();
                             for (int i = 0; i < AllDynamicBone.Length; i++) {
-                                DynamicBone DynamicBone = AllDynamicBone[i];
-                                DynamicBone.enabled = Convert.ToBoolean (Commands[1]);
+                                DynamicBone bone = AllDynamicBone[i];
+                                bone.enabled = Convert.ToBoolean (Commands[1]);
                             }
                             break;
 
                         case "ToggleAllParticleSystems":
                             ParticleSystem[] AllParticleSystem = Resources.FindObjectsOfTypeAll<ParticleSystem>();
                             for (int i = 0; i < AllParticleSystem.Length; i++) {
-                                ParticleSystem ParticleSystem = AllParticleSystem[i];
-                                ParticleSystem.enableEmission = Convert.ToBoolean (Commands[1]);
+                                ParticleSystem particles = AllParticleSystem[i];
+                                particles.enableEmission = Convert.ToBoolean (Commands[1]);
                             }
                             break;
 
                         case "Pathfinding.Update":
-                            NavGraph NavGraph = null;
+                            NavGraph graph = null;
                             // Passing a null graph rescans every graph.
-                            UnityEngine.Object.FindObjectOfType<AstarPath>().Scan (NavGraph);
+                            UnityEngine.Object.FindObjectOfType<AstarPath>().Scan (graph);
                             break;
 
                         case "Attach5":
                             Transform attachSource = GameObject.Find (Commands[1]).transform;
                             Transform attachTarget = GameObject.Find (Commands[2]).transform;
 
-                            foreach (Transform childm in attachSource) {
+                            foreach (Transform sourceChild in attachSource) {
                                 // Walks the target's children from the end, so moving one away
                                 // does not shift the ones still to come.
                                 for (int i = attachTarget.childCount - 1; i >= 0; i--) {
-                                    Transform childs = attachTarget.GetChild (i);
-                                    if (childm.name == childs.name) {
-                                        childs.parent = childm;
+                                    Transform targetChild = attachTarget.GetChild (i);
+                                    if (sourceChild.name == targetChild.name) {
+                                        targetChild.parent = sourceChild;
                                     }
                                 }
                             }
@@ -2639,10 +2639,10 @@ public class kg_CutsceneModule : MonoBehaviour {
                             Transform positionSource = GameObject.Find (Commands[1]).transform;
                             Transform positionTarget = GameObject.Find (Commands[2]).transform;
 
-                            foreach (Transform childm in positionSource) {
-                                foreach (Transform childs in positionTarget) {
-                                    if (childm.name == childs.name) {
-                                        childs.position = childm.position;
+                            foreach (Transform sourceChild in positionSource) {
+                                foreach (Transform targetChild in positionTarget) {
+                                    if (sourceChild.name == targetChild.name) {
+                                        targetChild.position = sourceChild.position;
                                     }
                                 }
                             }
@@ -2652,10 +2652,10 @@ public class kg_CutsceneModule : MonoBehaviour {
                             Transform rotationSource = GameObject.Find (Commands[1]).transform;
                             Transform rotationTarget = GameObject.Find (Commands[2]).transform;
 
-                            foreach (Transform childm in rotationSource) {
-                                foreach (Transform childs in rotationTarget) {
-                                    if (childm.name == childs.name) {
-                                        childs.rotation = childm.rotation;
+                            foreach (Transform sourceChild in rotationSource) {
+                                foreach (Transform targetChild in rotationTarget) {
+                                    if (sourceChild.name == targetChild.name) {
+                                        targetChild.rotation = sourceChild.rotation;
                                     }
                                 }
                             }
@@ -2665,10 +2665,10 @@ public class kg_CutsceneModule : MonoBehaviour {
                             Transform scaleSource = GameObject.Find (Commands[1]).transform;
                             Transform scaleTarget = GameObject.Find (Commands[2]).transform;
 
-                            foreach (Transform childm in scaleSource) {
-                                foreach (Transform childs in scaleTarget) {
-                                    if (childm.name == childs.name) {
-                                        childs.localScale = childm.localScale;
+                            foreach (Transform sourceChild in scaleSource) {
+                                foreach (Transform targetChild in scaleTarget) {
+                                    if (sourceChild.name == targetChild.name) {
+                                        targetChild.localScale = sourceChild.localScale;
                                     }
                                 }
                             }
