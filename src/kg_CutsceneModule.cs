@@ -13,7 +13,6 @@ public class kg_CutsceneModule : MonoBehaviour {
     string[] Commands;
     string[] FileLines;
     uint CurrentCommand = 0;
-    uint x = 0;
     float Timer;
     public Texture2D _tex;
     public Texture2D _tex2;
@@ -41,7 +40,6 @@ public class kg_CutsceneModule : MonoBehaviour {
         FileLines = File.ReadAllLines (CutsceneToload);
         CutsceneStarted = true;
         CurrentCommand = 0;
-        x = 0;
         Timer = 0;
         OneFrame = false;
         base.enabled = true;
@@ -156,7 +154,7 @@ public class kg_CutsceneModule : MonoBehaviour {
 
                         case "HUD3":
                             mPoseMode.Turtle.Yandere.HeartCamera.enabled = Convert.ToBoolean (Commands[1]);
-                            UnityEngine.Object.FindObjectOfType<YandereScript> ().HUD.alpha = (float) ((!mPoseMode.Turtle.Yandere.HeartCamera.enabled) ? 0 : 1);
+                            UnityEngine.Object.FindObjectOfType<YandereScript> ().HUD.alpha = mPoseMode.Turtle.Yandere.HeartCamera.enabled ? 1 : 0;
                             break;
 
                         case "TimePaused":
@@ -641,8 +639,8 @@ public class kg_CutsceneModule : MonoBehaviour {
                             // File.Create truncates the file first, so each run replaces the last
                             // output instead of adding to it.
                             File.Create (objsPath).Close ();
-                            foreach (System.Object Obj in UnityEngine.Object.FindObjectsOfType<UnityEngine.Object>()) {
-                                File.AppendAllText (objsPath, (Obj).ToString () + "\r\n");
+                            foreach (UnityEngine.Object Obj in UnityEngine.Object.FindObjectsOfType<UnityEngine.Object>()) {
+                                File.AppendAllText (objsPath, Obj.ToString () + "\r\n");
                             }
                             break;
 
@@ -1070,7 +1068,6 @@ public class kg_CutsceneModule : MonoBehaviour {
 
                         case "RefLoadPose":
                             mPoseMode.EditObjectRef[0] = GameObject.Find (Commands[1]);
-                            x = 0;
                             // Pose files are looked up by name, with ".txt" added, inside
                             // PoseMode/Poses. The first field of each line, before '/', names the
                             // bone.
@@ -1078,7 +1075,6 @@ public class kg_CutsceneModule : MonoBehaviour {
                             for (int i = 0; i < poseLines.Length; i++) {
                                 string poseLine = poseLines[i];
                                 mPoseMode.LoadTransform (poseLine, mPoseMode.FindBone (mPoseMode.EditObjectRef[0], poseLine.Split ('/')[0]), mPoseMode.GUITransform);
-                                x++;
                             }
                             break;
 
@@ -1799,9 +1795,8 @@ public class kg_CutsceneModule : MonoBehaviour {
                         // ends, the same way "end" does.
                         case "jmp":
                             CurrentCommand = 0;
-                            string[] lines = FileLines;
-                            for (int i = 0; i < lines.Length; i++) {
-                                string line = lines[i];
+                            for (int i = 0; i < FileLines.Length; i++) {
+                                string line = FileLines[i];
                                 if (line == "label:" + Commands[1] || line == "lbl:" + Commands[1]) {
                                     break;
                                 }
