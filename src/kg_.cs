@@ -6,14 +6,14 @@ public class kg_ : MonoBehaviour
 	public void StartUp()
 	{
 		this.enabled = true;
-		GameObject gameObject = GameObject.Find("Hell/InvertedSphere");
+		GameObject Sphere = GameObject.Find("Hell/InvertedSphere");
 		// Twenty copies of the scene's inverted sphere, each placed at random within the same box
 		// used below.
 		this.Spheres = new GameObject[20];
 		int i = 0;
 		while (i < this.Spheres.Length)
 		{
-			this.Spheres[i] = UnityEngine.Object.Instantiate<GameObject>(gameObject, new Vector3(UnityEngine.Random.Range(-125f, 125f), UnityEngine.Random.Range(25f, 100f), UnityEngine.Random.Range(-50f, 200f)), Quaternion.identity);
+			this.Spheres[i] = UnityEngine.Object.Instantiate<GameObject>(Sphere, new Vector3(UnityEngine.Random.Range(-125f, 125f), UnityEngine.Random.Range(25f, 100f), UnityEngine.Random.Range(-50f, 200f)), Quaternion.identity);
 			i++;
 		}
 		this.yan = UnityEngine.Object.FindObjectOfType<YandereScript>();
@@ -44,9 +44,9 @@ public class kg_ : MonoBehaviour
 		if (this.Timer > 5f)
 		{
 			this.Timer = 0f;
-			foreach (GameObject gameObject in this.Spheres)
+			foreach (GameObject Sphere in this.Spheres)
 			{
-				gameObject.transform.position = new Vector3(UnityEngine.Random.Range(-125f, 125f), UnityEngine.Random.Range(25f, 100f), UnityEngine.Random.Range(-50f, 200f));
+				Sphere.transform.position = new Vector3(UnityEngine.Random.Range(-125f, 125f), UnityEngine.Random.Range(25f, 100f), UnityEngine.Random.Range(-50f, 200f));
 			}
 		}
 	}
