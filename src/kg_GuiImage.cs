@@ -4,19 +4,19 @@ using UnityEngine;
 
 public class kg_GuiImage : MonoBehaviour
 {
-	public void DisplayImage(string File, Rect Position, string ImageID)
+	public void DisplayImage(string FileName, Rect Position, string ImageID)
 	{
 		this.ImageRect = Position;
 		this.ID = ImageID;
-		this.ChangeImage(File);
+		this.ChangeImage(FileName);
 	}
 
-	public void ChangeImage(string File)
+	public void ChangeImage(string FileName)
 	{
 		// The file is relative to StreamingAssets.
 		this.Image = new Texture2D(2, 2);
-		this.Image.LoadImage(System.IO.File.ReadAllBytes(Application.streamingAssetsPath + "/" + File));
-		this.Image.name = File;
+		this.Image.LoadImage(File.ReadAllBytes(Application.streamingAssetsPath + "/" + FileName));
+		this.Image.name = FileName;
 		this.Show = true;
 	}
 
